@@ -358,7 +358,7 @@ public class FuncionesTouch : MonoBehaviour {
 								}
 							}
 						}
-						else if(Game.Playing || Game.state == EGameState.ON_TUTORIAL)
+						else if(Game.Playing || Interfaz.Tutorial)
 						{
 							if(!Torre)
 							{

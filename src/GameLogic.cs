@@ -1,5 +1,4 @@
 using UnityEngine;
-using iGUICode;
 using System.Collections;
 using System.Collections.Generic;
 using Randomico;
