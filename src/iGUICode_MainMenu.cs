@@ -445,7 +445,7 @@ public class iGUICode_MainMenu : MonoBehaviour
             }
             // If the list position differs from the tracked reference, the player has dragged it,
             // so auto-scroll stops.
-            if (Input.GetMouseButtonDown(0) && Mathf.FloorToInt(ScrollRefPos) != Mathf.FloorToInt(listBoxCredits.scrollPosition.y))
+            if (Input.GetMouseButton(0) && Mathf.FloorToInt(ScrollRefPos) != Mathf.FloorToInt(listBoxCredits.scrollPosition.y))
             {
                 AutoSlice = false;
             }
@@ -714,6 +714,7 @@ public class iGUICode_MainMenu : MonoBehaviour
         containerOptions.passive = false;
         containerSOptions.passive = false;
         PlayerPrefs.DeleteAll();
+        HandleAchievementsReset(true);
         Resume = PlayerPrefs.GetInt("ResumeGame", 0);
         NewGame = PlayerPrefs.GetInt("NewGame", 0);
         Profile = PlayerPrefs.GetString("Profile", "Put your nick here");

@@ -95,9 +95,15 @@ namespace iGUI
             }
         }
 
-        /// <summary>Sends the event to the screen script on the root's GameObject: name_Event(this).</summary>
+        /// <summary>
+        /// Runs the element's actions for the event (its on&lt;Event&gt; array, where it has one), then sends
+        /// the event to the screen script on the root's GameObject: name_Event(this).
+        /// </summary>
         public void triggerEvent(string eventName)
         {
+            System.Reflection.FieldInfo field = GetType().GetField("on" + eventName);
+            iGUIAction[] actions = field == null ? null : field.GetValue(this) as iGUIAction[];
+            if (actions != null) foreach (iGUIAction a in actions) if (a != null) a.act(this);
             iGUIRoot r = root;
             if (r != null) r.gameObject.SendMessage(name + "_" + eventName, this, SendMessageOptions.DontRequireReceiver);
         }

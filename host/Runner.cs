@@ -1,0 +1,177 @@
+// Plays Unity's part: registers the scenes and resources, runs frames at a fixed step, and carries out
+// the script commands (wait, click, tap, drag, key, type, prefs, show), printing what happens.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using iGUI;
+using UnityEngine;
+
+public static class Launcher
+{
+    /// <summary>Starts the game on a fresh world with its prefs kept in the given file.</summary>
+    public static void Start(string prefsFile)
+    {
+        EngineHost.Reset();
+        PlayerPrefs.FilePath = prefsFile;
+        EngineHost.RegisterScene(0, MainMenuScene.Build);
+        Bestiary.Register();
+        EngineHost.LoadLevel(0);
+    }
+}
+
+public static class Runner
+{
+    public const float Step = 1f / 30f;
+    static readonly string[] Tags = { "Torre", "TorreW", "enemyH", "EnemyCon", "Comida" };
+
+    static void Log(string text) { EngineHost.Log(text); }
+
+    public static void Frames(int n) { for (int i = 0; i < n; i++) EngineHost.Frame(Step); }
+
+    public static void Wait(float seconds) { Frames((int)Math.Ceiling(seconds / Step - 1e-4)); }
+
+    public static void Command(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#")) return;
+        string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        string rest = line.Substring(w[0].Length).Trim();
+        switch (w[0])
+        {
+            case "wait": Wait(F(w[1])); break;
+            case "click": Click(rest); break;
+            case "tap": Tap(F(w[1]), F(w[2])); break;
+            case "drag": Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
+            case "key": Key(w[1]); break;
+            case "type": Type(rest); break;
+            case "prefs": Prefs(w[1], rest.Substring(w[1].Length).Trim()); break;
+            case "show": Log(Show()); break;
+            default: Log("unknown command: " + line); break;
+        }
+    }
+
+    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    /// <summary>The visible element of that name, or null.</summary>
+    public static iGUIElement Find(string name)
+    {
+        foreach (GameObject go in EngineHost.Objects())
+        {
+            if (go.name != name) continue;
+            iGUIElement e = go.GetComponent<iGUIElement>();
+            if (e != null && e.visible && e.root != null && e.root.visible) return e;
+        }
+        return null;
+    }
+
+    static void Pointer(Vector2 gui) { Input.mousePosition = new Vector3(gui.x, Screen.height - gui.y, 0); }
+
+    /// <summary>Moves the pointer onto the element, presses and releases.</summary>
+    public static bool Click(string name)
+    {
+        iGUIElement e = Find(name);
+        if (e == null) { Log("click: no visible element " + name); return false; }
+        Rect r = e.rect;
+        Pointer(new Vector2(r.x + r.width / 2, r.y + r.height / 2));
+        Input.mouseHeld = true;
+        Frames(1);
+        Input.mouseHeld = false;
+        Frames(1);
+        return true;
+    }
+
+    /// <summary>Presses and releases at a screen point (origin bottom left, as Unity's).</summary>
+    public static void Tap(float x, float y)
+    {
+        Input.mousePosition = new Vector3(x, y, 0);
+        Input.mouseHeld = true;
+        Frames(1);
+        Input.mouseHeld = false;
+        Frames(1);
+    }
+
+    public static void Drag(float x1, float y1, float x2, float y2, float seconds)
+    {
+        Input.mousePosition = new Vector3(x1, y1, 0);
+        Input.mouseHeld = true;
+        Frames(1);
+        int n = Math.Max(1, (int)Math.Ceiling(seconds / Step));
+        for (int i = 1; i <= n; i++)
+        {
+            Input.mousePosition = new Vector3(x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n, 0);
+            Frames(1);
+        }
+        Input.mouseHeld = false;
+        Frames(1);
+    }
+
+    public static void Key(string key) { Input.PressKey(key); Frames(1); }
+
+    public static void Type(string text) { Input.inputString = text; Frames(1); }
+
+    public static void Prefs(string key, string value)
+    {
+        int i; float f;
+        if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) PlayerPrefs.SetInt(key, i);
+        else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) PlayerPrefs.SetFloat(key, f);
+        else PlayerPrefs.SetString(key, value);
+    }
+
+    /// <summary>What the screen shows: the visible iGUI elements, text meshes, GUI texts and tagged world objects.</summary>
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        sb.AppendFormat(CultureInfo.InvariantCulture, "-- screen: level {0}, {1:0.0} s\n", EngineHost.LoadedLevel, Time.time);
+        foreach (GameObject go in EngineHost.Objects())
+        {
+            iGUIRoot root = go.GetComponent<iGUIRoot>();
+            if (root != null && go.active && root.enabled && root.parentElement == null) Dump(root, 0, sb);
+        }
+        foreach (GameObject go in EngineHost.Objects())
+        {
+            if (!go.active) continue;
+            TextMesh tm = go.GetComponent<TextMesh>();
+            if (tm != null && (go.renderer == null || go.renderer.enabled) && tm.text.Length > 0) sb.Append("text ").Append(go.name).Append(": ").Append(tm.text).Append('\n');
+            GUIText gt = go.GetComponent<GUIText>();
+            if (gt != null && gt.enabled) sb.Append("guitext ").Append(go.name).Append(": ").Append(gt.text).Append('\n');
+            if (Array.IndexOf(Tags, go.tag) >= 0 && Camera.main != null)
+            {
+                Vector3 v = Camera.main.WorldToViewportPoint(go.transform.position);
+                sb.AppendFormat(CultureInfo.InvariantCulture, "{0} {1} at screen ({2:0}, {3:0})\n", go.tag, go.name, v.x * Screen.width, v.y * Screen.height);
+            }
+        }
+        return sb.ToString().TrimEnd('\n');
+    }
+
+    static void Dump(iGUIElement e, int depth, StringBuilder sb)
+    {
+        if (!e.enabled || !e.gameObject.active) return;
+        sb.Append(' ', depth * 2).Append(e.name);
+        if (e.label.text.Length > 0) sb.Append(" \"").Append(e.label.text.Replace("\n", "\\n")).Append('"');
+        string value = Value(e);
+        if (value != null) sb.Append(" = ").Append(value);
+        if (e.passive) sb.Append(" (passive)");
+        sb.Append('\n');
+        for (int i = 0; i < e.transform.childCount; i++)
+        {
+            iGUIElement child = e.transform.GetChild(i).GetComponent<iGUIElement>();
+            if (child != null) Dump(child, depth + 1, sb);
+        }
+    }
+
+    static string Value(iGUIElement e)
+    {
+        if (e is iGUIProgressBar) return string.Format(CultureInfo.InvariantCulture, "{0:0.##}/{1:0.##}", ((iGUIProgressBar)e).value, ((iGUIProgressBar)e).max);
+        if (e is iGUIFloatHorizontalSlider)
+        {
+            Rect r = e.rect;
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.##} (drag along x {1:0}..{2:0} at y {3:0})",
+                ((iGUIFloatHorizontalSlider)e).value, r.x, r.x + r.width, Screen.height - r.y - r.height / 2);
+        }
+        if (e is iGUIListBox) return "scrolled to " + ((iGUIListBox)e).scrollPosition;
+        if (e is iGUISwitch) return ((iGUISwitch)e).value ? "on" : "off";
+        if (e is iGUITextfield) return "[" + ((iGUITextfield)e).value + "]";
+        return null;
+    }
+}
