@@ -9,14 +9,16 @@ using UnityEngine;
 
 public static class Launcher
 {
-    /// <summary>Starts the game on a fresh world with its prefs kept in the given file.</summary>
+    /// <summary>
+    /// Readies a fresh world with its prefs kept in the given file; level 0 loads with the first
+    /// command that is not a prefs command, so a script can set prefs before the game starts.
+    /// </summary>
     public static void Start(string prefsFile)
     {
         EngineHost.Reset();
         PlayerPrefs.FilePath = prefsFile;
         EngineHost.RegisterScene(0, MainMenuScene.Build);
         Bestiary.Register();
-        EngineHost.LoadLevel(0);
     }
 }
 
@@ -37,6 +39,7 @@ public static class Runner
         if (line.Length == 0 || line.StartsWith("#")) return;
         string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         string rest = line.Substring(w[0].Length).Trim();
+        if (w[0] != "prefs" && EngineHost.LoadedLevel < 0) EngineHost.LoadLevel(0);
         switch (w[0])
         {
             case "wait": Wait(F(w[1])); break;

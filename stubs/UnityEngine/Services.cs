@@ -192,7 +192,7 @@ namespace UnityEngine
     public class WWW
     {
         public readonly string url;
-        public WWW(string url) { this.url = url; World.Log("[www] " + url); }
+        public WWW(string url) { this.url = url; World.Log("[download] " + url); }
         public string error { get { return null; } }
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }

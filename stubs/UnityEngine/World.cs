@@ -166,13 +166,13 @@ namespace UnityEngine
             Physics.Forget(c);
         }
 
-        internal static void DoLoad(int index)
+        internal static bool DoLoad(int index)
         {
             Action build;
             if (!scenes.TryGetValue(index, out build))
             {
                 Log("[scene] level " + index + " is not built yet");
-                return;
+                return false;
             }
             foreach (GameObject go in all.ToArray())
                 if (go.transform.parent == null && !go.transform.keepOnLoad) DestroyNow(go);
@@ -183,6 +183,7 @@ namespace UnityEngine
             loadedLevel = index;
             Log("[scene] loaded level " + index);
             ActivateTree(all.GetRange(first, all.Count - first));
+            return true;
         }
 
         internal static void Frame(float dt)
@@ -241,8 +242,7 @@ namespace UnityEngine
                 int level = pendingLevel;
                 AsyncOperation op = pendingOperation;
                 pendingLevel = -1; pendingOperation = null;
-                DoLoad(level);
-                if (op != null) op.isDone = true;
+                if (DoLoad(level) && op != null) op.isDone = true;
             }
         }
 
@@ -437,7 +437,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
                     if (!engine && !f.IsPublic) continue;
                     object value = f.GetValue(source);
                     bool keep;
@@ -479,7 +479,7 @@ namespace UnityEngine
                 return list;
             }
             if (value is Delegate) return value;
-            if (vt.IsSerializable || vt.Assembly == typeof(Object).Assembly)
+            if ((vt.Attributes & TypeAttributes.Serializable) != 0 || vt.Assembly == typeof(Object).Assembly)
             {
                 object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
                 CopyFields(value, copy, map);
