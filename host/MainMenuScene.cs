@@ -32,7 +32,7 @@ public static class MainMenuScene
         b.Parent("listBoxCredits", "label1", "label2", "label3", "label4", "label5", "label6", "label7", "label8");
         b.Parent("containerProfile", "textfieldProfile", "buttonOk");
         b.Parent("panelLoading", "textureFondoLoading");
-        b.Hide("containerBuffon", "containerTapToStart", "containerTrick", "containerSMenu", "containerStaticAll",
+        b.Hide("containerBuffon", "containerTapToStart", "containerTrick", "containerStaticAll",
             "containerOptions", "containerSOptions", "panelReset", "panel1", "containerAchievements", "containerHelp",
             "containerSHelp", "containerHelp2", "containerHelp3", "containerHelp4", "containerHelp5", "containerHelp6",
             "containerHelp7", "containerCredits", "containerProfile", "panelLoading", "textureFondoLoading",

@@ -18,6 +18,8 @@ public static class Launcher
         EngineHost.Reset();
         PlayerPrefs.FilePath = prefsFile;
         EngineHost.RegisterScene(0, MainMenuScene.Build);
+        EngineHost.RegisterScene(1, MapScene.BuildQuest);
+        EngineHost.RegisterScene(3, MapScene.BuildChallenge);
         Bestiary.Register();
     }
 }
@@ -48,7 +50,7 @@ public static class Runner
             case "drag": Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
             case "key": Key(w[1]); break;
             case "type": Type(rest); break;
-            case "prefs": Prefs(w[1], rest.Substring(w[1].Length).Trim()); break;
+            case "prefs": Prefs(w[1], rest.Substring(w[1].Length).Trim().Replace("\\n", "\n")); break;
             case "show": Log(Show()); break;
             default: Log("unknown command: " + line); break;
         }
@@ -84,28 +86,34 @@ public static class Runner
         return true;
     }
 
-    /// <summary>Presses and releases at a screen point (origin bottom left, as Unity's).</summary>
-    public static void Tap(float x, float y)
-    {
-        Input.mousePosition = new Vector3(x, y, 0);
-        Input.mouseHeld = true;
-        Frames(1);
-        Input.mouseHeld = false;
-        Frames(1);
-    }
+    /// <summary>Presses and releases at a screen point (origin bottom left, as Unity's), as a finger would.</summary>
+    public static void Tap(float x, float y) { Drag(x, y, x, y, 0); }
 
+    /// <summary>Presses at one point, moves to the other over the seconds given, releases; one finger touches along.</summary>
     public static void Drag(float x1, float y1, float x2, float y2, float seconds)
     {
-        Input.mousePosition = new Vector3(x1, y1, 0);
-        Input.mouseHeld = true;
-        Frames(1);
-        int n = Math.Max(1, (int)Math.Ceiling(seconds / Step));
+        Vector2 last = new Vector2(x1, y1);
+        Finger(last, last, TouchPhase.Began, true);
+        int n = (int)Math.Ceiling(seconds / Step - 1e-4);
         for (int i = 1; i <= n; i++)
         {
-            Input.mousePosition = new Vector3(x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n, 0);
-            Frames(1);
+            Vector2 p = new Vector2(x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n);
+            Finger(p, last, TouchPhase.Moved, true);
+            last = p;
         }
-        Input.mouseHeld = false;
+        Finger(last, last, TouchPhase.Ended, false);
+        Input.touches = new Touch[0];
+    }
+
+    static void Finger(Vector2 at, Vector2 before, TouchPhase phase, bool held)
+    {
+        Touch t = new Touch();
+        t.position = at;
+        t.deltaPosition = at - before;
+        t.phase = phase;
+        Input.touches = new Touch[] { t };
+        Input.mousePosition = new Vector3(at.x, at.y, 0);
+        Input.mouseHeld = held;
         Frames(1);
     }
 
@@ -171,6 +179,11 @@ public static class Runner
             Rect r = e.rect;
             return string.Format(CultureInfo.InvariantCulture, "{0:0.##} (drag along x {1:0}..{2:0} at y {3:0})",
                 ((iGUIFloatHorizontalSlider)e).value, r.x, r.x + r.width, Screen.height - r.y - r.height / 2);
+        }
+        if (e is iGUITextureUV)
+        {
+            Rect c = ((iGUITextureUV)e).coords;
+            return c.x == 0 && c.y == 0 ? null : string.Format(CultureInfo.InvariantCulture, "cell ({0:0.###}, {1:0.###})", c.x, c.y);
         }
         if (e is iGUIListBox) return "scrolled to " + ((iGUIListBox)e).scrollPosition;
         if (e is iGUISwitch) return ((iGUISwitch)e).value ? "on" : "off";

@@ -1577,6 +1577,8 @@ public class iGUICode_Challenge : MonoBehaviour {
 
 	public void buttonUpNo_ClickUp (iGUIButton caller){
 		audio.Play();
+		panelDone.disableAnimation[0].act(panelDone);
+		panelDone.disableAnimation[1].act(panelDone);
 		containerUPall.passive=false;
 		containerUPall.opacity=1;
 	}
