@@ -19,8 +19,10 @@ public static class Launcher
         PlayerPrefs.FilePath = prefsFile;
         EngineHost.RegisterScene(0, MainMenuScene.Build);
         EngineHost.RegisterScene(1, MapScene.BuildQuest);
+        EngineHost.RegisterScene(2, GameScene.Build);
         EngineHost.RegisterScene(3, MapScene.BuildChallenge);
         Bestiary.Register();
+        GamePrefabs.Register();
     }
 }
 

@@ -140,6 +140,7 @@ namespace UnityEngine
 
         static float RayBox(Vector3 o, Vector3 d, Vector3 min, Vector3 max)
         {
+            if (o.x >= min.x && o.x <= max.x && o.y >= min.y && o.y <= max.y && o.z >= min.z && o.z <= max.z) return -1;
             float tmin = 0, tmax = float.MaxValue;
             float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, mins = { min.x, min.y, min.z }, maxs = { max.x, max.y, max.z };
             for (int i = 0; i < 3; i++)
@@ -159,7 +160,9 @@ namespace UnityEngine
 
         static float RayCapsule(Vector3 o, Vector3 d, Vector3 a, Vector3 b, float r)
         {
-            // Marches along the ray to the first point within r of the segment.
+            // Marches along the ray to the first point within r of the segment; a ray that starts
+            // inside a collider does not hit it, as in Unity.
+            if (Distance(o, a, b) <= r) return -1;
             float t = 0, step = Math.Max(r / 4, 0.05f);
             float limit = 2000;
             while (t < limit)
@@ -232,7 +235,16 @@ namespace UnityEngine
             if (col != null) ids.Remove(col);
         }
 
-        static Rigidbody Body(Collider c) { return c.gameObject.GetComponent<Rigidbody>(); }
+        /// <summary>The rigidbody a collider belongs to: its own object's or the nearest parent's.</summary>
+        static Rigidbody Body(Collider c)
+        {
+            for (Transform t = c.transform; t != null; t = t.parent)
+            {
+                Rigidbody rb = t.gameObject.GetComponent<Rigidbody>();
+                if (rb != null) return rb;
+            }
+            return null;
+        }
 
         internal static void Step()
         {
@@ -250,8 +262,9 @@ namespace UnityEngine
                 {
                     Collider x = list[i], y = list[j];
                     if (!x.isTrigger && !y.isTrigger) continue;
-                    if (x.gameObject == y.gameObject) continue;
-                    if (Body(x) == null && Body(y) == null) continue;
+                    Rigidbody bx = Body(x), by = Body(y);
+                    if (x.gameObject == y.gameObject || (bx != null && bx == by)) continue;
+                    if (bx == null && by == null) continue;
                     if (!Overlap(x, y)) continue;
                     int ix = Id(x), iy = Id(y);
                     long key = ix < iy ? ((long)ix << 32) | (uint)iy : ((long)iy << 32) | (uint)ix;

@@ -306,7 +306,14 @@ namespace UnityEngine
 
         internal static void Report(Exception e)
         {
-            string where = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+            string where = "";
+            if (e.StackTrace != null)
+                foreach (string frame in e.StackTrace.Split('\n'))
+                    if (!frame.Contains(" System.") && !frame.Contains("UnityEngine.World") && !frame.Contains("UnityEngine.Messages"))
+                    {
+                        where = frame.Trim();
+                        break;
+                    }
             World.Log("Exception: " + e.GetType().Name + ": " + e.Message + " " + where);
         }
     }
@@ -479,7 +486,9 @@ namespace UnityEngine
                 return list;
             }
             if (value is Delegate) return value;
-            if ((vt.Attributes & TypeAttributes.Serializable) != 0 || vt.Assembly == typeof(Object).Assembly)
+            // Unity serializes the game's own [Serializable] classes, not the framework's collections.
+            bool own = vt.Assembly != typeof(object).Assembly && (vt.Namespace == null || !vt.Namespace.StartsWith("System"));
+            if ((own && (vt.Attributes & TypeAttributes.Serializable) != 0) || vt.Assembly == typeof(Object).Assembly)
             {
                 object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
                 CopyFields(value, copy, map);

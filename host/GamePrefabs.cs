@@ -1,0 +1,163 @@
+// Prefabs of the game scene, built in code in their plainest working form: batched sprites, sheet
+// animations, enemies (one per kind and map, in the map's enemy pool) and the utility objects.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class GamePrefabs
+{
+    public static readonly string[] Maps = { "Bosque", "Hielo", "Isla", "Fuego", "Ancestral" };
+    // The enemies of each map, as the level tables name them.
+    static readonly string[][] MapEnemies = {
+        new[] { "Brownie", "Fairy", "Orco", "GoblinI", "Treant", "GoblinII", "Ciclope" },
+        new[] { "Brownie", "Fairy", "Orco", "GoblinI", "Treant", "GoblinII", "Golem", "Yeti" },
+        new[] { "Brownie", "Fairy", "Orco", "GoblinI", "Treant", "MonstruoMarino", "GoblinII", "Golem", "Triton", "Grifo" },
+        new[] { "Brownie", "Fairy", "Orco", "GoblinI", "Treant", "MonstruoMarino", "GoblinII", "Golem", "Triton", "Minotauro", "Dragon" },
+        new[] { "Brownie", "Fairy", "Orco", "GoblinI", "Treant", "MonstruoMarino", "Golem", "Triton", "Minotauro", "Troya", "Boss", "OrcoMini", "Boss2" } };
+    static readonly string[] SubBosses = { "GoblinII", "Golem", "Triton", "Minotauro", "Troya" };
+    static readonly string[] Bosses = { "Ciclope", "Yeti", "Grifo", "Dragon", "Boss", "Boss2" };
+
+    /// <summary>A batched sprite: a SimpleImage drawn by the given manager, or by its pool's manager when none is given.</summary>
+    public static SimpleImage Image(GameObject parent, string name, LinkedSpriteManager manager, Transform padre)
+    {
+        GameObject go = Assets.Child(parent, name);
+        SimpleImage s = go.AddComponent<SimpleImage>();
+        s.Manager = manager;
+        s.Padre = padre;
+        s.Ancho = 10;
+        s.Alto = 2;
+        s.Dimencion = new Vector2(0.1f, 0.02f);
+        s.BillBoard = true;
+        return s;
+    }
+
+    /// <summary>A sheet animation on its own material (Gif without sprite cells).</summary>
+    public static Gif Sheet(GameObject go, Gif.Mode mode, int columns, int rows)
+    {
+        Assets.Renderer(go, go.name);
+        Gif g = go.AddComponent<Gif>();
+        g.TipoReproduccion = mode;
+        g.CuadrosSprite = new int[] { columns, rows };
+        g.Dimencion = new Vector2[0];
+        g.Posicionsprite = new Vector2[0];
+        return g;
+    }
+
+    public static void Register()
+    {
+        for (int m = 0; m < Maps.Length; m++)
+        {
+            string map = Maps[m];
+            string[] enemies = MapEnemies[m];
+            EngineHost.RegisterResource("Logic/Pool" + map + "Enemies", () => EnemyPool(map, enemies));
+            EngineHost.RegisterResource("GUI/HD/Castillos/R_" + map, () => Assets.Blank("castle " + map));
+            for (int l = 0; l < 4; l++)
+            {
+                string name = map == "Hielo" ? "Snow" : map + l;
+                EngineHost.RegisterResource("ParticulasMapas/" + name, () => Particles(name));
+            }
+        }
+        for (int n = 1; n <= 20; n++)
+        {
+            string path = "GUI/HD/Locked/Premio_" + n;
+            EngineHost.RegisterResource(path, () => Assets.Blank(path));
+        }
+        EngineHost.RegisterResource("Utilities/Arbol", () => Tree());
+    }
+
+    static GameObject Particles(string name)
+    {
+        GameObject go = new GameObject("Particulas " + name);
+        go.AddComponent<ParticleEmitter>();
+        return go;
+    }
+
+    static GameObject Tree()
+    {
+        GameObject go = new GameObject("Arbol");
+        Assets.Renderer(go, "tree");
+        Assets.Animation(go, "Sacar", 2f);
+        go.active = false;
+        return go;
+    }
+
+    /// <summary>The pool "PoolEnemies" of a map, holding its enemies, with a selector that hands their sprites a manager.</summary>
+    static GameObject EnemyPool(string map, string[] enemies)
+    {
+        GameObject go = new GameObject("Pool" + map + "Enemies");
+        SpawnPool pool = go.AddComponent<SpawnPool>();
+        pool.poolName = "PoolEnemies";
+        go.AddComponent<ManagerSelect>().Managers = new LinkedSpriteManager[4];
+        foreach (string e in enemies)
+        {
+            PrefabPool p = new PrefabPool();
+            p.prefab = Enemy(e + "_" + map, e).transform;
+            p.preloadAmount = System.Array.IndexOf(Bosses, e) >= 0 ? 1 : 4;
+            pool.prefabPools.Add(p);
+        }
+        return go;
+    }
+
+    /// <summary>An enemy: the Enemy script on a walking body with its colliders, clips, bars, sprites and lane probe.</summary>
+    public static GameObject Enemy(string name, string kind)
+    {
+        GameObject go = new GameObject(name);
+        go.tag = "enemyH";
+        go.layer = 12;
+        Enemy e = go.AddComponent<Enemy>();
+        go.AddComponent<Rigidbody>();
+        CapsuleCollider body = go.AddComponent<CapsuleCollider>();
+        body.radius = 6;
+        body.height = 20;
+        body.center = new Vector3(0, 10, 0);
+        bool boss = System.Array.IndexOf(Bosses, kind) >= 0, sub = System.Array.IndexOf(SubBosses, kind) >= 0;
+        if (boss || sub)
+        {
+            BoxCollider box = go.AddComponent<BoxCollider>();
+            box.size = new Vector3(20, 30, 20);
+            box.center = new Vector3(0, 15, 0);
+        }
+        go.AddComponent<AudioSource>();
+        e.ThisAnimation = Assets.Animation(go, "Caminata", 1f, "Caminata2", 1f, "Ataque", 2f, "Muerte", 1.5f, "Pose", 1f,
+            "Especial", 2f, "Entrada", 3f, "Reconstruccion", 2f, "Sacar", 2f, "Enterrado", 1f, "Desenterrado", 1f, "Enojo", 1f, "idle", 1f);
+        e.ThisAnimation.wrapMode = WrapMode.Loop;
+        foreach (string once in new[] { "Ataque", "Muerte", "Especial", "Entrada", "Reconstruccion", "Sacar", "Desenterrado", "Enojo", "Pose" })
+            e.ThisAnimation[once].wrapMode = WrapMode.Once;
+        GameObject model = Assets.Child(go, "Model");
+        SkinnedMeshRenderer skin = model.AddComponent<SkinnedMeshRenderer>();
+        skin.material = Assets.Material(name);
+        skin.materials = new Material[] { skin.material, Assets.Material(name + " 2") };
+        e.Skin = skin;
+        e.Boss = boss;
+        e.SubBoss = sub;
+        e.Velocidad = boss || sub ? 1 : 2;
+        e.relacion = 10;
+        e.RateHit = 1f;
+        e.Comida = boss ? 100 : sub ? 5 : 2;
+        e.Activacion = !boss;
+        e.SonidosEnemy = new AudioClip[] { Assets.Clip("death", 1), Assets.Clip("attack", 0.5f), Assets.Clip("hit", 0.5f), Assets.Clip("special", 1), Assets.Clip("boss2", 1) };
+        e.Energi = Image(go, "Energi", null, go.transform).transform;
+        e.Energi.localPosition = new Vector3(0, 30, 0);
+        e.Sombra = Image(go, "Sombra", null, go.transform).gameObject;
+        e.Veneno = Sheet(Assets.Child(go, "Veneno"), Gif.Mode.Loop, 4, 1).gameObject;
+        e.AfterBurn = Sheet(Assets.Child(go, "AfterBurn"), Gif.Mode.Loop, 4, 1).gameObject;
+        e.Hielo = Image(go, "Hielo", null, go.transform).gameObject;
+        e.Hielos = new GameObject[0];
+        e.Renders = new Renderer[] { skin };
+        e.ObjetosUso = new Transform[9];
+        e.RayoManos = new electro[0];
+        e.Explosiones = new GameObject[0];
+
+        GameObject probe = Assets.Child(go, "Colisiones");
+        probe.layer = 12;
+        SphereCollider ring = probe.AddComponent<SphereCollider>();
+        ring.isTrigger = true;
+        ring.radius = 12;
+        ring.center = new Vector3(0, 10, 0);
+        EnemyColliders ec = probe.AddComponent<EnemyColliders>();
+        ec.Padre = e;
+        ec.Centro = Assets.Child(probe, "Centro").transform;
+        ec.Derecha = Assets.Child(probe, "Derecha").transform;
+        ec.Izquierda = Assets.Child(probe, "Izquierda").transform;
+        return go;
+    }
+}
