@@ -51,6 +51,7 @@ public static class GameScene
         camera.orthographic = true;
         camera.orthographicSize = 110;
         Camara camara = cam.AddComponent<Camara>();
+        cam.AddComponent<Quaternions>();
         camara.limite = 280.88f;
         camara.ShakeInensiy = 3;
         camara.ShakeDecay = 6;
@@ -83,7 +84,7 @@ public static class GameScene
         ft.Cam = camara;
         ft.PadreE = padre;
         ft.zoomEpsilon = 5;
-        ft.zoomRate = 0.2f;
+        ft.zoomRate = 10;
         ft.AnchoMarco = 0.1f;
         ft.Gigantes = new GigantTower[8];
 
@@ -136,6 +137,12 @@ public static class GameScene
         logic.AgujeroGrande = Assets.Child(new GameObject("AgujeroGrande"), "Agujero").AddComponent<ParticleEmitter>();
         logic.Rayo = new GameObject("Rayo");
         logic.Rayo.active = false;
+
+        // The helpers placed in the scene: the frame-rate readout, and the collector every 300 frames.
+        GameObject fps = new GameObject("FPS");
+        fps.AddComponent<GUIText>();
+        fps.AddComponent<FPS>();
+        ((MonoBehaviour)fps.AddComponent(System.Type.GetType("GarbageCollectManager, Game"))).GetType().GetField("frameFreq").SetValue(fps.GetComponent(System.Type.GetType("GarbageCollectManager, Game")), 300);
     }
 
     static AudioSource Source(GameObject parent, string name)
@@ -245,6 +252,7 @@ public static class GameScene
             "labelFruitW", "labelCastilloW", "labelDifficultyW", "labelStageW", "textureUVEstrella1", "textureUVEstrella2", "textureUVEstrella3");
         b.Parent("containerPanoPremio", "imagePremio", "labelTituloPremio", "labelMundo");
         b.Parent("containerLose", "buttonAtlasGOyes", "buttonAtlasGOno");
+        b["MensajeCastillo"].positionAndSize = new Rect(0, 0, 0.2f, 0.08f);
         foreach (iGUI.iGUIElement popup in new iGUI.iGUIElement[] { b["containerUpgradeHorizontal"], b["containerUpgradeVertical"],
             b["containerPopUpInfoIzquierda"], b["containerPopUpInfoDerecha"] })
             popup.positionAndSize = new Rect(0, 0, 0.3f, 0.3f);
@@ -277,7 +285,7 @@ public static class GameScene
         hud.FTouch = touch;
         GameObject messages = Pool("PoolMensajes", b.Root).gameObject;
         messages.AddComponent<iGUI.iGUIContainer>();
-        hud.Mensaje = EngineHost.BuildAsset(() => new GameObject("Mensaje").AddComponent<iGUI.iGUILabel>().gameObject).transform;
+        hud.Mensaje = EngineHost.BuildAsset(() => Message()).transform;
         hud.Descarga = Assets.Material("download");
         hud.LoadMiss = Assets.Material("load miss");
         hud.Materiales = new Material[] { Assets.Material("hud atlas 1"), Assets.Material("hud atlas 2") };
@@ -302,6 +310,20 @@ public static class GameScene
         hud.Managers = new GameObject[4];
         for (int i = 0; i < 4; i++) hud.Managers[i] = managers[i].gameObject;
         return hud;
+    }
+
+    /// <summary>A hero's speech bubble: a label that shows itself and hides again after three seconds.</summary>
+    static GameObject Message()
+    {
+        GameObject go = new GameObject("Mensaje");
+        iGUI.iGUILabel label = go.AddComponent<iGUI.iGUILabel>();
+        label.positionAndSize = new Rect(0, 0, 0.2f, 0.05f);
+        iGUI.iGUIEnableDisableAction show = go.AddComponent<iGUI.iGUIEnableDisableAction>();
+        MensajeAction hide = go.AddComponent<MensajeAction>();
+        hide.Tiempo = 3;
+        label.enableAnimation = new iGUI.iGUIAction[] { show };
+        label.onEnable = new iGUI.iGUIAction[] { hide };
+        return go;
     }
 
     static SimpleImage[] Images(GameObject parent, string name, int n, LinkedSpriteManager manager)

@@ -50,6 +50,7 @@ public static class Runner
             case "click": Click(rest); break;
             case "tap": Tap(F(w[1]), F(w[2])); break;
             case "drag": Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
+            case "pinch": Pinch(F(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
             case "key": Key(w[1]); break;
             case "type": Type(rest); break;
             case "prefs": Prefs(w[1], rest.Substring(w[1].Length).Trim().Replace("\\n", "\n")); break;
@@ -107,16 +108,47 @@ public static class Runner
         Input.touches = new Touch[0];
     }
 
-    static void Finger(Vector2 at, Vector2 before, TouchPhase phase, bool held)
+    /// <summary>Two fingers about a screen point, their spacing going from one distance to another over the seconds given.</summary>
+    public static void Pinch(float x, float y, float from, float to, float seconds)
+    {
+        Vector2 a = new Vector2(x - from / 2, y), b = new Vector2(x + from / 2, y);
+        Finger(a, a, TouchPhase.Began, true);
+        Fingers(Touch(0, a, a, TouchPhase.Stationary), Touch(1, b, b, TouchPhase.Began));
+        int n = Math.Max(1, (int)Math.Ceiling(seconds / Step - 1e-4));
+        for (int i = 1; i <= n; i++)
+        {
+            float d = from + (to - from) * i / n;
+            Vector2 na = new Vector2(x - d / 2, y), nb = new Vector2(x + d / 2, y);
+            Fingers(Touch(0, na, a, TouchPhase.Moved), Touch(1, nb, b, TouchPhase.Moved));
+            a = na; b = nb;
+        }
+        Fingers(Touch(0, a, a, TouchPhase.Ended), Touch(1, b, b, TouchPhase.Ended));
+        Input.mouseHeld = false;
+        Input.touches = new Touch[0];
+        Frames(1);
+    }
+
+    static Touch Touch(int id, Vector2 at, Vector2 before, TouchPhase phase)
     {
         Touch t = new Touch();
+        t.fingerId = id;
         t.position = at;
         t.deltaPosition = at - before;
         t.phase = phase;
-        Input.touches = new Touch[] { t };
-        Input.mousePosition = new Vector3(at.x, at.y, 0);
-        Input.mouseHeld = held;
+        return t;
+    }
+
+    static void Fingers(params Touch[] touches)
+    {
+        Input.touches = touches;
+        Input.mousePosition = new Vector3(touches[0].position.x, touches[0].position.y, 0);
         Frames(1);
+    }
+
+    static void Finger(Vector2 at, Vector2 before, TouchPhase phase, bool held)
+    {
+        Input.mouseHeld = held;
+        Fingers(Touch(0, at, before, phase));
     }
 
     public static void Key(string key) { Input.PressKey(key); Frames(1); }

@@ -71,6 +71,8 @@ public class ScreenBuilder
     {
         e.enableAnimation = new iGUIAction[] { show, show };
         e.disableAnimation = new iGUIAction[] { hide, hide };
+        e.onEnable = new iGUIAction[] { show };
+        e.onDisable = new iGUIAction[] { hide };
     }
 
     public iGUIElement this[string name] { get { return elements[name]; } }

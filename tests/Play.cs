@@ -28,6 +28,13 @@ public sealed class Play : IDisposable
     /// <summary>Boots to the main menu: the downloads, the splash, then a tap.</summary>
     public Play ToMenu() { return Do("wait 3", "tap 500 400", "wait 0.2"); }
 
+    /// <summary>Loads the game scene straight away, as the loading overlay would, for the level the prefs name.</summary>
+    public Play Game()
+    {
+        EngineHost.LoadLevel(2);
+        return this;
+    }
+
     /// <summary>Starts the game again on the same prefs file, as a new launch.</summary>
     public Play Restart()
     {
