@@ -26,7 +26,7 @@ public sealed class Play : IDisposable
     }
 
     /// <summary>Boots to the main menu: the downloads, the splash, then a tap.</summary>
-    public Play ToMenu() { return Do("wait 3", "tap 500 400", "wait 0.2"); }
+    public Play ToMenu() { return Do("wait 5.5", "tap 500 400", "wait 0.2"); }
 
     /// <summary>Loads the game scene straight away, as the loading overlay would, for the level the prefs name.</summary>
     public Play Game()

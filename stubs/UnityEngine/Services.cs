@@ -188,14 +188,19 @@ namespace UnityEngine
         public static void DeleteAll() { Values.Clear(); Write(); }
     }
 
-    /// <summary>The asset server is not rebuilt: every download succeeds at once with blank placeholder content.</summary>
+    /// <summary>
+    /// The asset server is not rebuilt: every download succeeds after half a second with blank
+    /// placeholder content.
+    /// </summary>
     public class WWW
     {
+        const float Seconds = 0.5f;
+        readonly float started = Time.realtimeSinceStartup;
         public readonly string url;
         public WWW(string url) { this.url = url; World.Log("[download] " + url); }
         public string error { get { return null; } }
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
+        public float progress { get { return Mathf.Clamp01((Time.realtimeSinceStartup - started) / Seconds); } }
+        public bool isDone { get { return progress >= 1f; } }
         public Texture2D texture { get { Texture2D t = new Texture2D(1, 1); t.name = url; return t; } }
         public AudioClip audioClip { get { return new AudioClip(url, 60f); } }
     }
