@@ -144,6 +144,12 @@ public static class GamePrefabs
         e.Hielos = new GameObject[0];
         e.Renders = new Renderer[] { skin };
         e.ObjetosUso = new Transform[9];
+        e.ObjetosUso[0] = Heroes.Popup;
+        e.ObjetosUso[1] = Heroes.Fruit;
+        e.ObjetosUso[2] = Heroes.Shatter;
+        e.ObjetosUso[3] = Heroes.Sparkle;
+        e.ObjetosUso[4] = Heroes.Doom;
+        e.ObjetosUso[7] = Heroes.Sparkle;
         e.RayoManos = new electro[0];
         e.Explosiones = new GameObject[0];
 

@@ -58,6 +58,10 @@ public static class GameScene
         camara.seekTime = 0.3f;
         camara.seekTimeSlide = 0.3f;
 
+        Heroes.FillUtilities((prefab, n) => Preload(utilities, prefab, n));
+        Transform[] heroes = Heroes.Build(managers[0], (prefab, n) => Preload(ammo, prefab, n));
+        foreach (Transform hero in heroes) Preload(towers, hero, 3);
+
         GameObject board = new GameObject("Board");
         board.transform.position = new Vector3(8.3558f, 0, -82.5844f);
         Board tabla = board.AddComponent<Board>();
@@ -73,7 +77,7 @@ public static class GameScene
         groundBox.size = new Vector3(300, 2, 420);
 
         SaveAndLoad save = new GameObject("SaveAndLoad").AddComponent<SaveAndLoad>();
-        save.TransformsTorres = new Transform[8];
+        save.TransformsTorres = heroes;
         PadreEnemigos padre = new GameObject("PadreEnemigos").AddComponent<PadreEnemigos>();
         padre.Enemigos = new System.Collections.Generic.List<Enemy>();
         padre.Logic = gl;
@@ -126,7 +130,7 @@ public static class GameScene
         logic.LogicSounds = new AudioClip[11];
         for (int i = 0; i < 11; i++) logic.LogicSounds[i] = Assets.Clip("logic sound " + i, 1f);
         logic.TransformsPoderes = new Transform[] { null, null, FirePower(powers) };
-        logic.TransformsTorres = new Transform[8];
+        logic.TransformsTorres = heroes;
         logic.PrecioTorres = TowerPrices;
         logic.PrecioPoderes = PowerPrices;
         logic.Comparacion = MainMenuScene.Goals;

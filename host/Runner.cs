@@ -89,8 +89,13 @@ public static class Runner
         return true;
     }
 
-    /// <summary>Presses and releases at a screen point (origin bottom left, as Unity's), as a finger would.</summary>
-    public static void Tap(float x, float y) { Drag(x, y, x, y, 0); }
+    /// <summary>Moves the pointer to a screen point (origin bottom left, as Unity's), then presses and releases there.</summary>
+    public static void Tap(float x, float y)
+    {
+        Input.mousePosition = new Vector3(x, y, 0);
+        Frames(1);
+        Drag(x, y, x, y, 0);
+    }
 
     /// <summary>Presses at one point, moves to the other over the seconds given, releases; one finger touches along.</summary>
     public static void Drag(float x1, float y1, float x2, float y2, float seconds)

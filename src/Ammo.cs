@@ -633,9 +633,9 @@ public class Ammo : MonoBehaviour {
 					} else {
 						audio.Play();
 						if(!EspecialBool)
-							ColisionEntrigger.Lista[i].SendMessage("Congelar",Damage,SendMessageOptions.DontRequireReceiver);
+							ColisionEntrigger.Lista[i].SendMessage("Congelar",(int)Damage,SendMessageOptions.DontRequireReceiver);
 						else if(ColisionEntrigger.Lista[i] != Target.gameObject) //si el evento de congelamiento es especial no puede afectar al objetivo principal
-							ColisionEntrigger.Lista[i].SendMessage("Congelar",Damage,SendMessageOptions.DontRequireReceiver);
+							ColisionEntrigger.Lista[i].SendMessage("Congelar",(int)Damage,SendMessageOptions.DontRequireReceiver);
 					}
 						
 				} else 

@@ -1818,11 +1818,11 @@ public class Enemy : MonoBehaviour
             // the castle in mode 1 from counting as killed.
             if (TipoJuego == 0)
             {
-                Logic.SendMessage("SumaKills", VidaInicial);
+                Logic.SendMessage("SumaKills", (int)VidaInicial);
             }
             else if (muerte)
             {
-                Logic.SendMessage("SumaKills", VidaInicial);
+                Logic.SendMessage("SumaKills", (int)VidaInicial);
             }
             TiempoMuerte = 0;
             Contador = 0;

@@ -1268,7 +1268,7 @@ public class TorreDefensiva : MonoBehaviour {
 			ObjetoUpgrade.SendMessage("Upgrade",NivelUpgrade);
 		}
 		
-		Logic.SendMessage("AlimentoResta",Cost[NivelUpgrade]);
+		Logic.SendMessage("AlimentoResta",(int)Cost[NivelUpgrade]);
 	} 
 	
 	public void ObjetoTorre(Transform FuncTouch)

@@ -89,6 +89,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
+            Cloner.SerializedDefaults(c);
             Attach(c);
             World.ComponentAdded(c);
             return c;

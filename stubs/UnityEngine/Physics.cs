@@ -298,7 +298,8 @@ namespace UnityEngine
             foreach (Component c in go.components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
-                if (mb == null || !mb.enabledSelf || mb.destroyed) continue;
+                // As in Unity, trigger messages reach disabled scripts too.
+                if (mb == null || mb.destroyed) continue;
                 System.Reflection.MethodInfo m = Messages.Magic(mb.GetType(), message);
                 if (m != null) Messages.Invoke(mb, m, other, true);
             }

@@ -498,6 +498,24 @@ namespace UnityEngine
             return value;
         }
 
+        /// <summary>
+        /// As Unity's serializer does for a script, leaves no serialized field null: strings are empty,
+        /// arrays and lists empty, the game's own serializable classes new.
+        /// </summary>
+        internal static void SerializedDefaults(Component c)
+        {
+            if (c.GetType().Assembly == typeof(Object).Assembly) return;
+            for (Type t = c.GetType(); t != null && !IsBase(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.GetValue(c) != null) continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string)) f.SetValue(c, "");
+                    else if (ft.IsArray && ft.GetArrayRank() == 1 && !ft.GetElementType().IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+                }
+        }
+
         static Object Copy(Object original)
         {
             Object copy = (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(original.GetType());
