@@ -43,6 +43,8 @@ public static class Assets
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localRotation = Quaternion.identity;
         return go;
     }
 }

@@ -129,7 +129,7 @@ public static class GamePrefabs
         e.Skin = skin;
         e.Boss = boss;
         e.SubBoss = sub;
-        e.Velocidad = boss || sub ? 1 : 2;
+        e.Velocidad = 1;
         e.relacion = 10;
         e.RateHit = 1f;
         e.Comida = boss ? 100 : sub ? 5 : 2;

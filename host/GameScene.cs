@@ -244,10 +244,26 @@ public static class GameScene
         b.Parent("containerBoss", "labelBossText", "buttonAtlasBossYes", "buttonAtlasBossNo");
         b.Parent("containerAchievement", "labelNombreAchievement");
         b.Parent("containerChallenge", ChallengeButtons);
+        // The tower panel sits on the tower: its buttons lie within the box around the tower that keeps it open.
         b.Parent("containerUpgradeHorizontal", "buttonAtlasSell", "buttonAtlasUpgrade", "textureUVMax");
-        b.Parent("containerPopUpInfoDerecha", "labelTipoDerecha", "labelDescripcionDerecha", "buttonAtlasFirst", "buttonAtlasLast",
-            "buttonAtlasStrong", "buttonAtlasWeak");
-        b.Parent("containerPopUpInfoIzquierda", "labelTipoIzquierda", "labelDescripcionIzquierda");
+        b["buttonAtlasSell"].positionAndSize = new Rect(0.3f, 0.5f, 58, 20);
+        b["buttonAtlasUpgrade"].positionAndSize = new Rect(0.7f, 0.5f, 58, 20);
+        b["textureUVMax"].positionAndSize = new Rect(0.7f, 0.5f, 58, 20);
+        b.Duplicate("buttonAtlasSell", "containerUpgradeVertical");
+        b.Duplicate("buttonAtlasUpgrade", "containerUpgradeVertical");
+        // The info popups sit in the bottom corners; the one on the right (Derecha) serves towers
+        // on the left half and shows the "Izquierda" labels and the "Derecha" targets.
+        string[] targets = { "buttonAtlasFirst", "buttonAtlasLast", "buttonAtlasStrong", "buttonAtlasWeak" };
+        b.Parent("containerPopUpInfoDerecha", "labelTipoIzquierda", "labelDescripcionIzquierda");
+        b.Parent("containerPopUpInfoDerecha", targets);
+        b.Parent("containerPopUpInfoIzquierda", "labelTipoDerecha", "labelDescripcionDerecha");
+        iGUIButtonAtlas[] left = new iGUIButtonAtlas[4];
+        for (int i = 0; i < 4; i++)
+        {
+            b[targets[i]].positionAndSize = new Rect(0.1f + 0.25f * i, 0.9f, 58, 20);
+            left[i] = (iGUIButtonAtlas)b.Duplicate(targets[i], "containerPopUpInfoIzquierda");
+        }
+        b.Set("TargetsIzquierda", left);
         b.Parent("containerPause", "buttonAtlasResume", "buttonAtlasMenu", "buttonAtlasRestart", "labelWaveInfo", "labelTowersInfo",
             "labelKillsInfo", "labelMundoInfo", "labelStageInfo", "labelDifficultyinfo", "textureUVMiniBosque", "textureUVMiniHielo",
             "textureUVMiniIsla", "textureUVMiniFuego", "textureUVMiniAncestral");
@@ -257,15 +273,15 @@ public static class GameScene
         b.Parent("containerPanoPremio", "imagePremio", "labelTituloPremio", "labelMundo");
         b.Parent("containerLose", "buttonAtlasGOyes", "buttonAtlasGOno");
         b["MensajeCastillo"].positionAndSize = new Rect(0, 0, 0.2f, 0.08f);
-        foreach (iGUI.iGUIElement popup in new iGUI.iGUIElement[] { b["containerUpgradeHorizontal"], b["containerUpgradeVertical"],
-            b["containerPopUpInfoIzquierda"], b["containerPopUpInfoDerecha"] })
-            popup.positionAndSize = new Rect(0, 0, 0.3f, 0.3f);
+        b["containerUpgradeHorizontal"].positionAndSize = new Rect(0, 0, 0.3f, 0.3f);
+        b["containerUpgradeVertical"].positionAndSize = new Rect(0, 0, 0.15f, 0.4f);
+        b["containerPopUpInfoDerecha"].positionAndSize = new Rect(1, 1, 0.36f, 0.22f);
+        b["containerPopUpInfoIzquierda"].positionAndSize = new Rect(0, 1, 0.36f, 0.22f);
 
         b.Array("BotonesTorres", TowerButtons);
         b.Array("BotonesPoderes", PowerButtons);
         b.Array("ChallengeBotones", ChallengeButtons);
-        b.Array("TargetsDerecha", "buttonAtlasFirst", "buttonAtlasLast", "buttonAtlasStrong", "buttonAtlasWeak");
-        b.Array<iGUIButtonAtlas>("TargetsIzquierda", 4, "containerPopUpInfoIzquierda");
+        b.Array("TargetsDerecha", targets);
         b.Array<iGUITextureUV>("ElementosAtaquesDerecha", 8, "containerPopUpInfoDerecha");
         b.Array<iGUITextureUV>("ElementosAvatarsTorresDerecha", 8, "containerPopUpInfoDerecha");
         b.Array<iGUITextureUV>("ElementosAtaquesIzquierda", 8, "containerPopUpInfoIzquierda");

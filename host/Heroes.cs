@@ -9,7 +9,7 @@ public static class Heroes
     // Shot kinds of each hero: normal, wild and special (the Ammo tipo numbers the scripts switch on).
     static readonly int[][] Shots = { new[] { 1, 1, 35 }, new[] { 6, 36, 36 }, new[] { 5, 38, 37 }, new[] { 10, 39, 39 },
         new[] { 11, 41, 41 }, new[] { 7, 7, 42 }, new[] { 12, 44, 45 }, new[] { 9, 43, 43 } };
-    static readonly float[] BaseDamage = { 12, 8, 10, 8, 3, 20, 10, 4 };
+    static readonly float[] BaseDamage = { 20, 14, 16, 12, 6, 30, 16, 8 };
 
     static Transform popup, fruit, shatter, sparkle, extraPower, extraRange, effect, trail, doom;
 
@@ -112,6 +112,7 @@ public static class Heroes
     {
         GameObject go = new GameObject(Names[type]);
         go.tag = "Torre";
+        go.transform.position = new Vector3(150, 0, -270);
         TorreDefensiva td = go.AddComponent<TorreDefensiva>();
         td.TipoTorre = type;
         td.Perro = type == 0;
@@ -160,7 +161,7 @@ public static class Heroes
             LineRenderer line = Assets.Child(td.GeometriaAnimal, "Estela").AddComponent<LineRenderer>();
             line.positions = new Vector3[8];
         }
-        td.spawn = Assets.Child(go, "Spawn").transform;
+        td.spawn = Assets.Child(td.GeometriaAnimal, "Spawn").transform;
         td.spawn.localPosition = new Vector3(0, 15, 5);
         td.ManagerSonidos = new[] { Assets.Child(go, "Sonido0").AddComponent<AudioSource>(), Assets.Child(go, "Sonido1").AddComponent<AudioSource>() };
         td.Sonidos = new AudioClip[5];

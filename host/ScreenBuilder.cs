@@ -75,6 +75,16 @@ public class ScreenBuilder
         e.onDisable = new iGUIAction[] { hide };
     }
 
+    /// <summary>A second element of the same name and kind in another container: it raises the same events.</summary>
+    public iGUIElement Duplicate(string name, string parent)
+    {
+        iGUIElement e = (iGUIElement)new GameObject(name).AddComponent(elements[name].GetType());
+        e.transform.parent = elements[parent].transform;
+        e.positionAndSize = elements[name].positionAndSize;
+        Animate(e);
+        return e;
+    }
+
     public iGUIElement this[string name] { get { return elements[name]; } }
     public T Get<T>(string name) where T : iGUIElement { return (T)elements[name]; }
 

@@ -54,6 +54,15 @@ public sealed class Play : IDisposable
         Runner.Drag(r.x + 1, y, r.x + r.width * fraction, y, 0.2f);
     }
 
+    /// <summary>The screen point of a board cell, as "x y" for tap and drag.</summary>
+    public static string Cell(int row, int col)
+    {
+        Vector3 world = new Vector3(8.3558f + col * 16.66f, 0, -82.5844f - row * 33.35f);
+        Vector3 v = Camera.main.WorldToViewportPoint(world);
+        return (v.x * Screen.width).ToString(System.Globalization.CultureInfo.InvariantCulture) + " "
+            + (v.y * Screen.height).ToString(System.Globalization.CultureInfo.InvariantCulture);
+    }
+
     public bool Logged(string part) { return Log.Exists(l => l.Contains(part)); }
 
     public void Dispose()

@@ -1,0 +1,199 @@
+using System.Reflection;
+using iGUI;
+using UnityEngine;
+using Xunit;
+
+public class HeroTests
+{
+    static readonly string[] Buttons = { "buttonAtlasPerro", "buttonAtlasGato", "buttonAtlasTurtle", "buttonAtlasSerpiente",
+        "buttonAtlasPinguino", "buttonAtlasAbisal", "buttonAtlasSalamandra", "buttonAtlasDragon" };
+
+    static GameLogic Logic { get { return (GameLogic)Object.FindObjectOfType(typeof(GameLogic)); } }
+
+    /// <summary>A quest level played past its countdown, with plenty of fruit when asked.</summary>
+    static Play Level(string map, int level, int clevel, int food)
+    {
+        Play p = new Play("Mapa " + map, "Nivel " + level, "CLevel " + clevel).Game();
+        p.Do("wait 13");
+        if (food > 0)
+        {
+            GameLogic.Comida = food;
+            Logic.Alimento(0);
+        }
+        return p;
+    }
+
+    static TorreDefensiva Place(Play p, int type, int row, int col)
+    {
+        p.Do("click " + Buttons[type], "tap " + Play.Cell(row, col));
+        Transform last = Logic.Torres.Count > 0 ? Logic.Torres[Logic.Torres.Count - 1] : null;
+        return last == null ? null : last.GetComponent<TorreDefensiva>();
+    }
+
+    static int Cell(int row, int col)
+    {
+        int[,] board = (int[,])typeof(Board).GetField("Tablero", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Logic.Tabla);
+        return board[row, col];
+    }
+
+    [Fact]
+    public void AHeroFollowsThePointerAndATapPlacesItOnAFreeCellOrASpotWhileOtherCellsRefuseIt()
+    {
+        using (Play p = Level("Bosque", 1, 0, 0))
+        {
+            Assert.True(p.Visible("buttonAtlasPerro") && p.Visible("buttonAtlasGato"));
+            Assert.False(p.Visible("buttonAtlasTurtle"));
+            p.Do("click buttonAtlasPerro", "tap " + Play.Cell(5, 10));
+            Assert.Empty(Logic.Torres);
+            Assert.Equal(300, GameLogic.Comida);
+            p.Do("click buttonAtlasPerro");
+            Input.mousePosition = Vector3.zero;
+            p.Do("tap " + Play.Cell(4, 5));
+            TorreDefensiva dog = Logic.Torres[0].GetComponent<TorreDefensiva>();
+            Assert.Equal(91.7f, dog.transform.position.x, 1);
+            Assert.True(dog.activar);
+            Assert.Equal(200, GameLogic.Comida);
+            Assert.Equal(1000, Logic.Puntaje);
+            Assert.Equal(1, Cell(4, 5));
+            TorreDefensiva blue = Place(p, 0, 3, 3);
+            Assert.Equal(45 * 1.2f, blue.Colider.radius, 1);
+            Assert.Equal(6000, Logic.Puntaje);
+            Assert.Equal(5, Cell(3, 3));
+            Assert.False(p.Visible("buttonAtlasGato"));
+        }
+        using (Play p = Level("Bosque", 1, 0, 300))
+        {
+            TorreDefensiva red = Place(p, 0, 7, 3);
+            Assert.Equal(20 * 1.2f, red.dano, 1);
+            Assert.Equal(6, Cell(7, 3));
+        }
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    [InlineData(5)]
+    [InlineData(6)]
+    [InlineData(7)]
+    public void EachHeroCatchesEnemiesInItsRangeAndItsShotsHurtThem(int type)
+    {
+        using (Play p = Level("Bosque", 1, 20, 5000))
+        {
+            TorreDefensiva hero = Place(p, type, 3, 8);
+            Enemy target = null;
+            for (int i = 0; i < 120 && target == null; i++)
+            {
+                p.Do("wait 0.5");
+                if (hero.ListaEnemies.Count > 0) target = hero.ListaEnemies[0];
+            }
+            Assert.NotNull(target);
+            float life = target.Vida;
+            p.Do("wait 3");
+            if (type == 4) Assert.True(target.Velocidad < target.OriginalVelocidad || target.Vida < life);
+            else Assert.True(target.Vida < life || !target.gameObject.active);
+        }
+    }
+
+    [Fact]
+    public void TheTargetButtonsChooseWhichEnemyInRangeIsShotFirst()
+    {
+        using (Play p = Level("Bosque", 1, 0, 0))
+        {
+            TorreDefensiva dog = Place(p, 0, 4, 8);
+            dog.Damage[0] = dog.dano = 0.1f;
+            for (int i = 0; i < 300 && dog.lista.Count < 2; i++) p.Do("wait 0.2");
+            Assert.Equal(2, dog.lista.Count);
+            p.Do("tap " + Play.Cell(4, 8), "click buttonAtlasLast");
+            Assert.Equal(TorreDefensiva.OpTarget.Ultimo, dog.TargetS);
+            Assert.Equal(Color.green, p.Get<iGUIButtonAtlas>("buttonAtlasLast").labelColor);
+            p.Do("wait 1.2");
+            Assert.True(dog.ListaEnemies[0].Metros >= dog.ListaEnemies[dog.ListaEnemies.Count - 1].Metros);
+        }
+    }
+
+    [Fact]
+    public void KillsGiveFoodAndScoreAndATapCollectsTheFruitTheyDrop()
+    {
+        using (Play p = new Play("Mapa Bosque", "Nivel 1").Game())
+        {
+            p.Do("wait 1");
+            Logic.ArrayHabilidades[4] = 100;
+            p.Do("wait 12");
+            Place(p, 0, 3, 8);
+            Place(p, 0, 4, 5);
+            int food = GameLogic.Comida, score = Logic.Puntaje;
+            while (Logic.KillsCount == 0) p.Do("wait 0.5");
+            Assert.Equal(food + 2, GameLogic.Comida);
+            Assert.Equal(score + 1000, Logic.Puntaje);
+            Poderes fruit = null;
+            for (int i = 0; i < 50 && fruit == null; i++)
+            {
+                p.Do("wait 0.2");
+                foreach (Poderes f in (Poderes[])Object.FindObjectsOfType(typeof(Poderes)))
+                    if (f.Drop && f.transform.position.y > 0) fruit = f;
+            }
+            Assert.NotNull(fruit);
+            p.Do("wait 0.6");
+            Vector3 v = Logic.Camara.WorldToViewportPoint(fruit.transform.position);
+            food = GameLogic.Comida;
+            score = Logic.Puntaje;
+            p.Do("tap " + v.x * Screen.width + " " + v.y * Screen.height, "wait 2");
+            Assert.True(GameLogic.Comida >= food + 5);
+            Assert.True(Logic.Puntaje >= score + 50);
+        }
+    }
+
+    [Fact]
+    public void ThePanelUpgradesForItsCostRefusesWithoutFruitTurnsTheThirdLevelWildAndSellsBack()
+    {
+        using (Play p = Level("Bosque", 1, 0, 0))
+        {
+            TorreDefensiva dog = Place(p, 0, 4, 5);
+            GameLogic.Comida = 50;
+            p.Do("tap " + Play.Cell(4, 5));
+            Assert.Equal("50", p.Text("buttonAtlasSell"));
+            Assert.Equal("80", p.Text("buttonAtlasUpgrade"));
+            Assert.True(p.Get<iGUIButtonAtlas>("buttonAtlasUpgrade").passive);
+            p.Do("tap 900 700");
+            GameLogic.Comida = 1000;
+            p.Do("tap " + Play.Cell(4, 5), "click buttonAtlasUpgrade");
+            Assert.Equal(1, dog.NivelUpgrade);
+            Assert.Equal(920, GameLogic.Comida);
+            Assert.Equal(30, dog.dano, 1);
+            p.Do("tap " + Play.Cell(4, 5), "click buttonAtlasUpgrade", "tap " + Play.Cell(4, 5), "click buttonAtlasUpgrade", "wait 3");
+            Assert.Equal(3, dog.NivelUpgrade);
+            Assert.Equal(dog.tipoWild, dog.tipo);
+            Assert.Same(dog.TexturasTorre[1], dog.RendersTorre.sharedMaterial);
+            int food = GameLogic.Comida;
+            p.Do("tap " + Play.Cell(4, 5), "click buttonAtlasSell", "wait 0.5");
+            Assert.True(GameLogic.Comida >= food + 240);
+            Assert.Empty(Logic.Torres);
+            Assert.Equal(0, Cell(4, 5));
+        }
+    }
+
+    [Fact]
+    public void ManaRefillsUpToAHundredAndFiftyAndFruitEnablesTheHeroButtons()
+    {
+        using (Play p = Level("Bosque", 1, 0, 0))
+        {
+            int mana = GameLogic.Mana;
+            p.Do("wait 3");
+            Assert.True(GameLogic.Mana > mana);
+            Logic.AuxMana = 148;
+            p.Do("wait 5");
+            Assert.Equal(150, GameLogic.Mana);
+            Place(p, 1, 4, 5);
+            Assert.True(p.Visible("buttonAtlasGato"));
+            Place(p, 1, 3, 5);
+            Assert.Equal(60, GameLogic.Comida);
+            Assert.False(p.Visible("buttonAtlasGato") || p.Visible("buttonAtlasPerro"));
+            p.Do("tap " + Play.Cell(4, 5), "click buttonAtlasSell", "wait 0.5");
+            Assert.True(p.Visible("buttonAtlasPerro"));
+            Assert.False(p.Visible("buttonAtlasGato"));
+        }
+    }
+}
