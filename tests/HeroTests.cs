@@ -125,7 +125,7 @@ public class HeroTests
             Place(p, 0, 3, 8);
             Place(p, 0, 4, 5);
             int food = GameLogic.Comida, score = Logic.Puntaje;
-            while (Logic.KillsCount == 0) p.Do("wait 0.5");
+            for (int i = 0; i < 120 && Logic.KillsCount == 0; i++) p.Do("wait 0.5");
             Assert.Equal(food + 2, GameLogic.Comida);
             Assert.Equal(score + 1000, Logic.Puntaje);
             Poderes fruit = null;
