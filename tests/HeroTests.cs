@@ -197,3 +197,61 @@ public class HeroTests
         }
     }
 }
+
+public class WinAndResumeTests
+{
+    static GameLogic Logic { get { return (GameLogic)Object.FindObjectOfType(typeof(GameLogic)); } }
+
+    /// <summary>The first forest level played with two dogs by the path, tutorial skipped.</summary>
+    static Play Defended(params string[] prefs)
+    {
+        Play p = new Play(prefs).Game();
+        p.Do("wait 1", "click buttonAtlasSkip", "wait 13");
+        p.Do("click buttonAtlasPerro", "tap " + Play.Cell(4, 5), "click buttonAtlasPerro", "tap " + Play.Cell(3, 8));
+        return p;
+    }
+
+    [Fact]
+    public void ClearingTheLastWaveWinsWithStarsScoreAndUnlocksSavedAndTheMenuButtonLeaves()
+    {
+        using (Play p = Defended("Mapa Bosque", "Nivel 0", "CLevel 0", "NewGame 1"))
+        {
+            for (int i = 0; i < 60 && Logic.state != GameLogic.ControlState.Win; i++) p.Do("wait 5");
+            Assert.Equal(GameLogic.ControlState.Win, Logic.state);
+            p.Do("wait 10");
+            Assert.Equal(3, Logic.CastilloEstrellas);
+            Assert.Equal(1, PlayerPrefs.GetInt("CLevel"));
+            Assert.Equal(3, PlayerPrefsX.GetIntArray("EstrellasxNiveles")[0]);
+            Assert.True(PlayerPrefsX.GetIntArray("ScoresMapas")[0] > 0);
+            Assert.True(PlayerPrefs.GetInt("Estrellas") >= 3);
+            Assert.Contains("Brownie_Bosque", PlayerPrefsX.GetStringArray("EnemigosBestiario"));
+            Assert.True(p.Logged("[stat] Quest"));
+            Assert.True(p.Visible("buttonAtlasWNmenu"));
+            p.Do("click buttonAtlasWNmenu", "wait 3");
+            Assert.Equal(1, EngineHost.LoadedLevel);
+            Assert.Equal(0, PlayerPrefs.GetInt("ResumeGame"));
+        }
+    }
+
+    [Fact]
+    public void EachWaveEndSavesTheGameAndResumeBringsItBackWithTheHeroesOnTheirCells()
+    {
+        using (Play p = Defended("Mapa Bosque", "Nivel 0", "CLevel 0", "NewGame 1"))
+        {
+            for (int i = 0; i < 60 && PlayerPrefs.GetInt("ResumeGame") == 0; i++) p.Do("wait 1");
+            Assert.Equal(1, PlayerPrefs.GetInt("ResumeGame"));
+            int wave = PlayerPrefs.GetInt("OleadaSave"), food = PlayerPrefs.GetInt("ComidaSave");
+            Assert.Equal(Logic.NumeroOleada, wave);
+            string[] saved = PlayerPrefsX.GetStringArray("SaveTorres");
+            Assert.Equal(2, saved[0].Length / 6);
+
+            p.Restart().ToMenu().Do("click buttonAtlasResume", "wait 3");
+            Assert.Equal(2, EngineHost.LoadedLevel);
+            Assert.Equal(wave, Logic.NumeroOleada);
+            Assert.Equal(food, GameLogic.Comida);
+            Assert.Equal(2, Logic.Torres.Count);
+            Assert.Contains(Logic.Torres, t => Mathf.Abs(t.position.x - 91.7f) < 1 && Mathf.Abs(t.position.z + 213.9f) < 1);
+            Assert.Contains(Logic.Torres, t => Mathf.Abs(t.position.x - 141.6f) < 1 && Mathf.Abs(t.position.z + 180.5f) < 1);
+        }
+    }
+}
