@@ -91,6 +91,8 @@ public static class GameScene
         ft.zoomRate = 10;
         ft.AnchoMarco = 0.1f;
         ft.Gigantes = new GigantTower[8];
+        ft.SpriteFlechas = Powers.Marker();
+        Preload(utilities, ft.SpriteFlechas, 10);
 
         iGUICode_GenericGame hud = Hud(logic, touch, managers);
         ft.Interfaz = hud;
@@ -105,9 +107,7 @@ public static class GameScene
         logic.ManagerPoderes = utilities;
         logic.Plano = plano;
         logic.ObjetoLoading = LoadingOverlay.Build();
-        logic.Centro = new GameObject("Centro").transform;
-        logic.Centro.position = new Vector3(150, 0, -270);
-        logic.Centro.gameObject.active = false;
+        logic.Centro = Powers.BlackHole();
         logic.TemporalTransform = new GameObject("TemporalTransform").transform;
         logic.RefComida = Assets.Child(cam, "RefComida").transform;
         logic.CastilloSprite = Castle("CastilloSprite");
@@ -129,7 +129,7 @@ public static class GameScene
         logic.Garra = Source(gl, "Garra");
         logic.LogicSounds = new AudioClip[11];
         for (int i = 0; i < 11; i++) logic.LogicSounds[i] = Assets.Clip("logic sound " + i, 1f);
-        logic.TransformsPoderes = new Transform[] { null, null, FirePower(powers) };
+        logic.TransformsPoderes = Powers.Build((prefab, n) => Preload(powers, prefab, n));
         logic.TransformsTorres = heroes;
         logic.PrecioTorres = TowerPrices;
         logic.PrecioPoderes = PowerPrices;
@@ -178,26 +178,6 @@ public static class GameScene
     {
         Transform prefab = EngineHost.BuildAsset(() => Assets.Renderer(new GameObject(name), name).gameObject).transform;
         Preload(pool, prefab, 3);
-        return prefab;
-    }
-
-    /// <summary>The fire power GameLogic spawns once at the start: Poderes with its two emitters and its trigger.</summary>
-    static Transform FirePower(ManagerSelect pool)
-    {
-        Transform prefab = EngineHost.BuildAsset(() =>
-        {
-            GameObject go = new GameObject("Fuego");
-            go.AddComponent<AudioSource>();
-            go.AddComponent<Poderes>().Fuego = true;
-            SphereCollider area = go.AddComponent<SphereCollider>();
-            area.isTrigger = true;
-            area.radius = 20;
-            go.AddComponent<CollisionTrigger>();
-            Assets.Child(go, "Llamas").AddComponent<ParticleEmitter>();
-            Assets.Child(go, "Humo").AddComponent<ParticleEmitter>();
-            return go;
-        }).transform;
-        Preload(pool, prefab, 1);
         return prefab;
     }
 

@@ -252,7 +252,12 @@ namespace UnityEngine
     public static class Random
     {
         internal static System.Random rng = new System.Random();
-        public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+        public static int Range(int min, int max)
+        {
+            // Like Unity: max is excluded; given the other way round, the range runs down from min.
+            if (max == min) return min;
+            return max > min ? rng.Next(min, max) : rng.Next(max + 1, min + 1);
+        }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static Vector3 insideUnitSphere
         {
