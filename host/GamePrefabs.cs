@@ -153,8 +153,9 @@ public static class GamePrefabs
         e.RayoManos = new electro[0];
         e.Explosiones = new GameObject[0];
 
+        // The lane probe sits on layer 8, with the heroes' ranges, so that touch rays pass through it.
         GameObject probe = Assets.Child(go, "Colisiones");
-        probe.layer = 12;
+        probe.layer = 8;
         SphereCollider ring = probe.AddComponent<SphereCollider>();
         ring.isTrigger = true;
         ring.radius = 12;
