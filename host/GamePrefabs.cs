@@ -143,6 +143,7 @@ public static class GamePrefabs
         e.Hielo = Image(go, "Hielo", null, go.transform).gameObject;
         e.Hielos = new GameObject[0];
         e.Renders = new Renderer[] { skin };
+        e.ChildrenBoxGO = Assets.Child(go, kind);
         e.ObjetosUso = new Transform[9];
         e.ObjetosUso[0] = Heroes.Popup;
         e.ObjetosUso[1] = Heroes.Fruit;

@@ -90,7 +90,8 @@ public static class GameScene
         ft.zoomEpsilon = 5;
         ft.zoomRate = 10;
         ft.AnchoMarco = 0.1f;
-        ft.Gigantes = new GigantTower[8];
+        ft.Rayo = ChallengeParts.Beam();
+        ft.Gigantes = ChallengeParts.Giants(logic, ft.Rayo);
         ft.SpriteFlechas = Powers.Marker();
         Preload(utilities, ft.SpriteFlechas, 10);
 

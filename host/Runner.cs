@@ -23,6 +23,7 @@ public static class Launcher
         EngineHost.RegisterScene(3, MapScene.BuildChallenge);
         Bestiary.Register();
         GamePrefabs.Register();
+        ChallengeParts.Register();
     }
 }
 
@@ -49,7 +50,7 @@ public static class Runner
             case "wait": Wait(F(w[1])); break;
             case "click": Click(rest); break;
             case "tap": Tap(F(w[1]), F(w[2])); break;
-            case "drag": Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
+            case "drag": Stroke(Points(w), F(w[w.Length - 1])); break;
             case "pinch": Pinch(F(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
             case "key": Key(w[1]); break;
             case "type": Type(rest); break;
@@ -60,6 +61,13 @@ public static class Runner
     }
 
     static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static Vector2[] Points(string[] w)
+    {
+        Vector2[] points = new Vector2[(w.Length - 2) / 2];
+        for (int i = 0; i < points.Length; i++) points[i] = new Vector2(F(w[1 + 2 * i]), F(w[2 + 2 * i]));
+        return points;
+    }
 
     /// <summary>The visible element of that name, or null.</summary>
     public static iGUIElement Find(string name)
@@ -100,14 +108,25 @@ public static class Runner
     /// <summary>Presses at one point, moves to the other over the seconds given, releases; one finger touches along.</summary>
     public static void Drag(float x1, float y1, float x2, float y2, float seconds)
     {
-        Vector2 last = new Vector2(x1, y1);
+        Stroke(new[] { new Vector2(x1, y1), new Vector2(x2, y2) }, seconds);
+    }
+
+    /// <summary>Presses at the first point, moves through the others, each leg taking the seconds given, and releases.</summary>
+    public static void Stroke(Vector2[] points, float seconds)
+    {
+        Vector2 last = points[0];
         Finger(last, last, TouchPhase.Began, true);
         int n = (int)Math.Ceiling(seconds / Step - 1e-4);
-        for (int i = 1; i <= n; i++)
+        for (int leg = 1; leg < points.Length; leg++)
         {
-            Vector2 p = new Vector2(x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n);
-            Finger(p, last, TouchPhase.Moved, true);
-            last = p;
+            Vector2 from = points[leg - 1], to = points[leg];
+            for (int i = 1; i <= n; i++)
+            {
+                float f = (float)i / n;
+                Vector2 p = new Vector2(from.x + (to.x - from.x) * f, from.y + (to.y - from.y) * f);
+                Finger(p, last, TouchPhase.Moved, true);
+                last = p;
+            }
         }
         Finger(last, last, TouchPhase.Ended, false);
         Input.touches = new Touch[0];

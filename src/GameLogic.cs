@@ -1980,7 +1980,7 @@ public class GameLogic : MonoBehaviour
 						{
 							TotalChallenge += ScoresMapas[i];
 						}
-						Kongregate.SubmitStat("Quest",TotalQuest);
+						Kongregate.SubmitStat("Challenge",TotalChallenge);
 						
 						ScoresMapas = PlayerPrefsX.GetIntArray("ScoresMapas",0,20);
 						
@@ -1988,7 +1988,7 @@ public class GameLogic : MonoBehaviour
 						{
 							TotalQuest += ScoresMapas[i];
 						}
-						Kongregate.SubmitStat("Challenge",TotalChallenge);
+						Kongregate.SubmitStat("Quest",TotalQuest);
 					}
 					TotalTotal = TotalQuest +TotalChallenge;
 					Kongregate.SubmitStat("Total",TotalTotal);
