@@ -288,7 +288,7 @@ public class Ammo : MonoBehaviour {
 						Target.SendMessage("Damage",Damage,SendMessageOptions.DontRequireReceiver);
 						Target.SendMessage("Quemar",Damage/16,SendMessageOptions.DontRequireReceiver);
 					} else {
-						Logic.SendMessage("Damage",Damage);
+						Logic.SendMessage("Damage",(int)Damage);
 					}
 				}
 			} else
@@ -296,7 +296,7 @@ public class Ammo : MonoBehaviour {
 				if(!EvilAmmo)
 					Target.SendMessage("Damage",Damage,SendMessageOptions.DontRequireReceiver);
 				else
-					Logic.SendMessage("Damage",Damage);
+					Logic.SendMessage("Damage",(int)Damage);
 			
 			// The shot is parked below the ground at y = -50 rather than despawned while its
 			// recycle delay runs, so emitters can fade and the freeze can last.
@@ -381,14 +381,14 @@ public class Ammo : MonoBehaviour {
 								Target.SendMessage("Damage",Damage/2,SendMessageOptions.DontRequireReceiver);
 								Target.SendMessage("Envenenar",Damage/6,SendMessageOptions.DontRequireReceiver);
 							} else
-								Logic.SendMessage("Damage",Damage);
+								Logic.SendMessage("Damage",(int)Damage);
 							if(EspecialBool) Target.SendMessage("Condena",Damage/6,SendMessageOptions.DontRequireReceiver);
 						} else {
 							Render1.enabled = true;
 							if(!EvilAmmo)
 							Target.SendMessage("Damage",Damage,SendMessageOptions.DontRequireReceiver);
 							else 
-								Logic.SendMessage("Damage",Damage);
+								Logic.SendMessage("Damage",(int)Damage);
 						}
 					}
 					ObjeticoRt.y += 15;
@@ -493,7 +493,7 @@ public class Ammo : MonoBehaviour {
 			if(!EvilAmmo)
 				Target.SendMessage("Damage",Damage,SendMessageOptions.DontRequireReceiver);
 			else
-				Logic.SendMessage("Damage",Damage);
+				Logic.SendMessage("Damage",(int)Damage);
 			
 			// The bolt ends after CantRayos ticks or when Destruir is set. The five line points
 			// are cleared so a reused bolt does not flash its old path.
@@ -643,7 +643,7 @@ public class Ammo : MonoBehaviour {
 			}
 		}
 		else {
-			Logic.SendMessage("Damage",Damage);
+			Logic.SendMessage("Damage",(int)Damage);
 		}
 		
 		if(tipo == 5 || tipo == 38) {

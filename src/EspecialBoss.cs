@@ -67,7 +67,7 @@ public class EspecialBoss : MonoBehaviour {
 					audio.clip=Sonidos[0];
 					audio.Play();
 					Tiempo=Time.time;
-					Logic.SendMessage("Damage",Dano);
+					Logic.SendMessage("Damage",(int)Dano);
 					Bola.renderer.enabled=false;
 				}
 			}
