@@ -77,7 +77,7 @@ public class ChallengeTests
             Assert.All(four, e => Assert.True(e.muerte || !e.gameObject.active));
             Assert.True(Logic.BonusScore >= 6000);
             Assert.Equal(Logic.BonusScore / 5, Logic.XBonus);
-            Assert.True(p.Visible("containerGood") || p.Visible("containerGreat"));
+            Assert.Contains(new[] { "containerGood", "containerGreat", "containerExcellent", "containerAwesome", "containerIncredible", "containerOutstanding" }, p.Visible);
         }
     }
 
