@@ -84,8 +84,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool emit = true;
         public float minEmission, maxEmission, maxEnergy = 1;
-        public int emitted;
-        public void Emit() { emitted++; }
+        public void Emit() { }
     }
     public class ParticleSystem : Component
     {
@@ -115,7 +114,7 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable, ITicking
     {
         public WrapMode wrapMode;
-        public List<AnimationState> states = new List<AnimationState>();
+        List<AnimationState> states = new List<AnimationState>();
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -177,8 +176,8 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1, pitch = 1;
         public bool loop, mute;
-        public bool playing;
-        public float position;
+        bool playing;
+        float position;
 
         public bool isPlaying { get { return playing; } }
         public float time { get { return position; } set { position = value; } }

@@ -245,7 +245,6 @@ namespace UnityEngine
                 if (parentTransform != null) parentTransform.children.Remove(this);
                 parentTransform = value;
                 if (value != null) value.children.Add(this);
-                World.ParentChanged(this);
                 position = p; rotation = r;
             }
         }

@@ -55,7 +55,6 @@ namespace UnityEngine
         public static bool mouseHeld { get { return held; } set { held = value; } }
         public static void PressKey(string key) { keysDown.Add(key); }
 
-        internal static void BeginFrame() { }
         internal static void EndFrame() { wasHeld = held; keysDown.Clear(); inputString = ""; }
         internal static void Reset() { held = wasHeld = false; keysDown.Clear(); touches = new Touch[0]; mousePosition = Vector3.zero; }
 

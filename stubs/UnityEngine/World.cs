@@ -121,8 +121,6 @@ namespace UnityEngine
                     foreach (Component c in go.components.ToArray()) Activate(c);
         }
 
-        internal static void ParentChanged(Transform t) { }
-
         internal static void KeepOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -189,7 +187,6 @@ namespace UnityEngine
         internal static void Frame(float dt)
         {
             Time.Advance(dt);
-            Input.BeginFrame();
             Physics.Step();
             foreach (GameObject go in all.ToArray())
                 if (go.activeSelf && !go.destroyed)
