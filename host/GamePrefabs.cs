@@ -62,6 +62,11 @@ public static class GamePrefabs
             EngineHost.RegisterResource(path, () => Assets.Blank(path));
         }
         EngineHost.RegisterResource("Utilities/Arbol", () => Tree());
+        foreach (string boss in new[] { "Ciclope", "Yeti", "Grifo", "Dragon", "Boss", "Boss2" })
+        {
+            string path = "GUI/HD/Boss/R_" + boss;
+            EngineHost.RegisterResource(path, () => Assets.Blank(path));
+        }
     }
 
     static GameObject Particles(string name)
@@ -87,13 +92,18 @@ public static class GamePrefabs
         SpawnPool pool = go.AddComponent<SpawnPool>();
         pool.poolName = "PoolEnemies";
         go.AddComponent<ManagerSelect>().Managers = new LinkedSpriteManager[4];
+        Dictionary<string, Enemy> made = new Dictionary<string, Enemy>();
         foreach (string e in enemies)
         {
             PrefabPool p = new PrefabPool();
-            p.prefab = Enemy(e + "_" + map, e).transform;
-            p.preloadAmount = System.Array.IndexOf(Bosses, e) >= 0 ? 1 : 4;
+            made[e] = Enemy(e + "_" + map, e).GetComponent<Enemy>();
+            p.prefab = made[e].transform;
+            p.preloadAmount = System.Array.IndexOf(Bosses, e) >= 0 ? 1 : e == "OrcoMini" ? 10 : 4;
             pool.prefabPools.Add(p);
         }
+        // Troya releases the small orcs and the Dark King turns into his second form.
+        if (made.ContainsKey("Troya")) made["Troya"].ObjetosUso[6] = made["OrcoMini"].transform;
+        if (made.ContainsKey("Boss")) made["Boss"].ObjetosUso[7] = made["Boss2"].transform;
         return go;
     }
 
@@ -129,11 +139,24 @@ public static class GamePrefabs
         e.Skin = skin;
         e.Boss = boss;
         e.SubBoss = sub;
+        e.Fairy = kind == "Fairy";
+        e.MonstruoMarino = kind == "MonstruoMarino";
+        e.Goblin = kind == "GoblinII";
+        e.Golem = kind == "Golem";
+        e.Triton = kind == "Triton";
+        e.Minotauro = kind == "Minotauro";
+        e.Troya = kind == "Troya";
+        e.Ciclope = kind == "Ciclope";
+        e.yeti = kind == "Yeti";
+        e.Grifo = kind == "Grifo";
+        e.Dragon = kind == "Dragon";
+        e.BossV1 = kind == "Boss";
+        e.BossV2 = kind == "Boss2";
         e.Velocidad = 1;
         e.relacion = 10;
         e.RateHit = 1f;
         e.Comida = boss ? 100 : sub ? 5 : 2;
-        e.Activacion = !boss;
+        e.Activacion = !boss || kind == "Boss2";
         e.SonidosEnemy = new AudioClip[] { Assets.Clip("death", 1), Assets.Clip("attack", 0.5f), Assets.Clip("hit", 0.5f), Assets.Clip("special", 1), Assets.Clip("boss2", 1) };
         e.Energi = Image(go, "Energi", null, go.transform).transform;
         e.Energi.localPosition = new Vector3(0, 30, 0);
@@ -150,9 +173,25 @@ public static class GamePrefabs
         e.ObjetosUso[2] = Heroes.Shatter;
         e.ObjetosUso[3] = Heroes.Sparkle;
         e.ObjetosUso[4] = Heroes.Doom;
+        e.ObjetosUso[5] = Heroes.Snowball;
         e.ObjetosUso[7] = Heroes.Sparkle;
-        e.RayoManos = new electro[0];
-        e.Explosiones = new GameObject[0];
+        e.ObjetosUso[8] = Heroes.Sparkle;
+        // The parts the special kinds use: rocks, flame, smoke, explosions, hand bolts, laser, tree.
+        e.Rocas = Sheet(Assets.Child(go, "Rocas"), Gif.Mode.Loop, 1, 1).gameObject;
+        e.FlamaDragon = Assets.Child(go, "Flama");
+        e.ParticulasDragon = e.FlamaDragon.AddComponent<ParticleSystem>();
+        e.Humo = Assets.Child(go, "Humo");
+        e.Explosiones = new[] { Assets.Child(go, "Explosion0"), Assets.Child(go, "Explosion1"), Assets.Child(go, "Explosion2") };
+        e.RayoManos = new electro[2];
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject hand = Assets.Child(go, "RayoMano" + i);
+            hand.AddComponent<TrailRenderer>();
+            e.RayoManos[i] = hand.AddComponent<electro>();
+        }
+        e.GOEspecialBoss2 = Assets.Child(go, "Especial");
+        e.Laser = Assets.Child(e.GOEspecialBoss2, "Laser").AddComponent<electro>();
+        e.RenderArbol = Assets.Child(go, "Arbol en mano").AddComponent<SkinnedMeshRenderer>();
 
         // The lane probe sits on layer 8, with the heroes' ranges, so that touch rays pass through it.
         GameObject probe = Assets.Child(go, "Colisiones");

@@ -143,6 +143,14 @@ public static class GameScene
         logic.Rayo = new GameObject("Rayo");
         logic.Rayo.active = false;
 
+        // The fountain the Triton starts, the two chasms of the first ancestral level, and the boss banner.
+        GameObject fountain = new GameObject("Fuente");
+        fountain.tag = "Fuente";
+        fountain.AddComponent<ParticleEmitter>().emit = false;
+        new GameObject("AbismoI").tag = "AbismoI";
+        new GameObject("AbismoD").tag = "AbismoD";
+        logic.SalidaBoss = Banner(gl);
+
         // The helpers placed in the scene: the frame-rate readout, and the collector every 300 frames.
         GameObject fps = new GameObject("FPS");
         fps.AddComponent<GUIText>();
@@ -180,6 +188,21 @@ public static class GameScene
         Transform prefab = EngineHost.BuildAsset(() => Assets.Renderer(new GameObject(name), name).gameObject).transform;
         Preload(pool, prefab, 3);
         return prefab;
+    }
+
+    /// <summary>The boss banner: name text, portrait and backdrop; it hides itself when it starts.</summary>
+    static GameObject Banner(GameObject logic)
+    {
+        GameObject go = new GameObject("SalidaBoss");
+        SalidaBoss banner = go.AddComponent<SalidaBoss>();
+        banner.Logica = logic;
+        banner.Resoluciones = new[] { 552, 552, 552, 552, 552, 552 };
+        GameObject name = Assets.Child(go, "Nombre");
+        Assets.Renderer(name, "banner text");
+        name.AddComponent<TextMesh>();
+        banner.SombraBossLetras = new[] { name, Assets.Renderer(Assets.Child(go, "Retrato"), "portrait").gameObject,
+            Assets.Renderer(Assets.Child(go, "Fondo"), "backdrop").gameObject };
+        return go;
     }
 
     static GameObject Castle(string name)

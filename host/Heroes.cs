@@ -11,13 +11,15 @@ public static class Heroes
         new[] { 11, 41, 41 }, new[] { 7, 7, 42 }, new[] { 12, 44, 45 }, new[] { 9, 43, 43 } };
     static readonly float[] BaseDamage = { 20, 14, 16, 12, 6, 30, 16, 8 };
 
-    static Transform popup, fruit, shatter, sparkle, extraPower, extraRange, effect, trail, doom;
+    static Transform popup, fruit, shatter, sparkle, extraPower, extraRange, effect, trail, doom, snowball;
 
     /// <summary>The utility prefabs the enemies and heroes spawn from PoolUtilities, made once.</summary>
     public static Transform Popup { get { Utilities(); return popup; } }
     public static Transform Fruit { get { Utilities(); return fruit; } }
     public static Transform Shatter { get { Utilities(); return shatter; } }
     public static Transform Sparkle { get { Utilities(); return sparkle; } }
+    /// <summary>The Yeti's snowball (EspecialBoss), rolled from PoolUtilities at the castle.</summary>
+    public static Transform Snowball { get { Utilities(); return snowball; } }
     /// <summary>The poison cloud a doomed enemy leaves (Ammo tipo 40), spawned in PoolMuniciones.</summary>
     public static Transform Doom { get { Utilities(); return doom; } }
 
@@ -44,6 +46,16 @@ public static class Heroes
             trail.GetComponent<Luz>().Pool = true;
             trail.GetComponent<Luz>().BBestiario = false;
             doom = Shot("Condena", 40).transform;
+            GameObject ball = new GameObject("Bola de nieve");
+            ball.AddComponent<AudioSource>();
+            EspecialBoss roll = ball.AddComponent<EspecialBoss>();
+            roll.Bola = Assets.Child(ball, "Bola");
+            Assets.Renderer(roll.Bola, "snow");
+            Assets.Animation(roll.Bola, "idle", 3.6f);
+            roll.Speed = 60;
+            roll.Dano = 10;
+            roll.Sonidos = new[] { Assets.Clip("snow hit", 0.5f), Assets.Clip("snow roll", 1f) };
+            snowball = ball.transform;
             return popup;
         });
     }
@@ -87,6 +99,7 @@ public static class Heroes
         preload(sparkle, 4);
         preload(effect, 12);
         preload(trail, 4);
+        preload(snowball, 2);
     }
 
     /// <summary>The eight hero prefabs, with their shots preloaded in PoolMuniciones.</summary>

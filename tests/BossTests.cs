@@ -1,0 +1,36 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BossTests
+{
+    static GameLogic Logic { get { return (GameLogic)Object.FindObjectOfType(typeof(GameLogic)); } }
+
+    [Fact]
+    public void AMapsBossComesInTheLastWaveWithItsAlertItsBannerAndItsMusic()
+    {
+        using (Play p = new Play("Mapa Bosque", "Nivel 3", "CLevel 20").Game())
+        {
+            p.Do("wait 13");
+            Logic.NumeroOleada = Logic.WaveCount - 1;
+            Enemy boss = null;
+            for (int i = 0; i < 40 && boss == null; i++)
+            {
+                p.Do("wait 1");
+                foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
+                    if (e.Boss) boss = e;
+                    else if (e.OP == 1 && e.Vida > 0 && e.gameObject.active) e.Damage(1000);
+            }
+            Assert.NotNull(boss);
+            Assert.True(boss.Ciclope);
+            Assert.True(p.Visible("textureUVFinalBoss"));
+            p.Do("wait 2.5");
+            Assert.True(Logic.SalidaBoss.active);
+            Assert.Equal("Cyclops", Logic.SalidaBoss.GetComponentInChildren<TextMesh>().text);
+            p.Do("wait 4");
+            Assert.True(Logic.EntradaBoss.isPlaying);
+            Assert.True(boss.Activacion);
+            Assert.False(Logic.SalidaBoss.active);
+        }
+    }
+}
