@@ -246,6 +246,9 @@ public static class GameScene
         b.Parent("containerDesTutorial", "labelDesTutorial");
         b.Parent("containerGesto", "labelGesto");
         b.Parent("containerBoss", "labelBossText", "buttonAtlasBossYes", "buttonAtlasBossNo");
+        // Either answer to the final boss plays both buttons' click action, which hides them.
+        foreach (string answer in new[] { "buttonAtlasBossYes", "buttonAtlasBossNo" })
+            b.Get<iGUIButtonAtlas>(answer).onClick = new iGUI.iGUIAction[] { b.Action(answer, null, new[] { answer }, null) };
         b.Parent("containerAchievement", "labelNombreAchievement");
         b.Parent("containerChallenge", ChallengeButtons);
         // The tower panel sits on the tower: its buttons lie within the box around the tower that keeps it open.
@@ -300,7 +303,7 @@ public static class GameScene
             "progressBarTorre", "imageProgresTorre", "StartLabel", "textureUVAlert", "textureUVNextWave", "textureUVFinalWave",
             "textureUVFinalBoss", "MensajeCastillo", "labelCombo", "imageFondoNegro", "imageWild", "imageEvilWild", "labelVictori",
             "textureUVMiniBosque", "textureUVMiniHielo", "textureUVMiniIsla", "textureUVMiniFuego", "textureUVMiniAncestral",
-            "textureUVMax", "imagePremio");
+            "textureUVMax", "imagePremio", "buttonAtlasBossYes", "buttonAtlasBossNo");
         b.Hide(TowerButtons);
         b.Hide(PowerButtons);
         b.Hide(ChallengeButtons);

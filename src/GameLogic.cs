@@ -2274,6 +2274,13 @@ public class GameLogic : MonoBehaviour
 		SalidaBoss.SetActiveRecursively(true);
 	}
 	
+	/// <summary>
+	/// The final-boss banner has faded out; the choice already runs from the dialogue, so nothing waits on it.
+	/// </summary>
+	public void EsperaEvil()
+	{
+	}
+	
 	public IEnumerator EvilTorres()
 	{
 		Interfaz.CallBossPop (PadreEne.Enemigos[0].transform.position);

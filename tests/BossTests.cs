@@ -33,4 +33,32 @@ public class BossTests
             Assert.False(Logic.SalidaBoss.active);
         }
     }
+
+    [Theory]
+    [InlineData("Yes")]
+    [InlineData("No")]
+    public void TheDarkKingBeatenOffersABargainThatLosesTheCastleOrBringsHisSecondForm(string answer)
+    {
+        using (Play p = new Play("Mapa Ancestral", "Nivel 3", "CLevel 20").Game())
+        {
+            p.Do("wait 13");
+            Logic.NumeroOleada = Logic.WaveCount - 1;
+            for (int i = 0; i < 90 && !p.Visible("buttonAtlasBoss" + answer); i++)
+            {
+                p.Do("wait 1");
+                foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
+                    if (e.OP == 1 && e.Vida > 0 && e.gameObject.active && (!e.Boss || e.Activacion)) e.Damage(1000);
+                Logic.VidaCastillo = Mathf.Max(Logic.VidaCastillo, 60);
+            }
+            Assert.Contains("Join me", p.Text("labelBossText"));
+            p.Do("click buttonAtlasBoss" + answer, "wait 15");
+            Assert.False(p.Visible("containerBoss"));
+            if (answer == "Yes")
+                Assert.Equal(GameLogic.ControlState.GameOver, Logic.state);
+            else
+                Assert.Contains(Logic.PadreEne.Enemigos, e => e.BossV2 && e.Vida > 0 && e.Activacion);
+            Assert.False(p.Logged("Exception"));
+            Assert.False(p.Logged("has no receiver"));
+        }
+    }
 }
