@@ -61,4 +61,25 @@ public class BossTests
             Assert.False(p.Logged("has no receiver"));
         }
     }
+
+    [Fact]
+    public void TheYetiThrowsASnowballThatHitsTheCastleFromAfar()
+    {
+        using (Play p = new Play("Mapa Hielo", "Nivel 3", "CLevel 20").Game())
+        {
+            p.Do("wait 13");
+            Logic.NumeroOleada = Logic.WaveCount - 1;
+            Enemy yeti = null;
+            for (int i = 0; i < 120 && Logic.VidaCastillo == Logic.VidaCasIni; i++)
+            {
+                p.Do("wait 0.5");
+                foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
+                    if (e.Boss) yeti = e;
+                    else if (e.OP == 1 && e.Vida > 0 && e.gameObject.active) e.Damage(1000);
+            }
+            Assert.True(yeti.yeti);
+            Assert.True(Logic.VidaCastillo < Logic.VidaCasIni);
+            Assert.True(Vector3.Distance(yeti.transform.position, yeti.Aux[yeti.Aux.Length - 1]) > 50);
+        }
+    }
 }
