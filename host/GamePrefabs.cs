@@ -101,8 +101,9 @@ public static class GamePrefabs
             p.preloadAmount = System.Array.IndexOf(Bosses, e) >= 0 ? 1 : e == "OrcoMini" ? 10 : 4;
             pool.prefabPools.Add(p);
         }
-        // Troya releases the small orcs and the Dark King turns into his second form.
+        // Troya releases the small orcs; the Dark King's portals bring them too, and he turns into his second form.
         if (made.ContainsKey("Troya")) made["Troya"].ObjetosUso[6] = made["OrcoMini"].transform;
+        if (made.ContainsKey("Boss")) made["Boss"].ObjetosUso[6] = made["OrcoMini"].transform;
         if (made.ContainsKey("Boss")) made["Boss"].ObjetosUso[7] = made["Boss2"].transform;
         return go;
     }
@@ -127,8 +128,9 @@ public static class GamePrefabs
             box.center = new Vector3(0, 15, 0);
         }
         go.AddComponent<AudioSource>();
+        // The second form's special lasts past the 6.43 s at which its laser strikes the tower.
         e.ThisAnimation = Assets.Animation(go, "Caminata", 1f, "Caminata2", 1f, "Ataque", 2f, "Muerte", 1.5f, "Pose", 1f,
-            "Especial", 2f, "Entrada", 3f, "Reconstruccion", 2f, "Sacar", 2f, "Enterrado", 1f, "Desenterrado", 1f, "Enojo", 1f, "idle", 1f);
+            "Especial", kind == "Boss2" ? 7f : 2f, "Entrada", 3f, "Reconstruccion", 2f, "Sacar", 2f, "Enterrado", 1f, "Desenterrado", 1f, "Enojo", 1f, "idle", 1f);
         e.ThisAnimation.wrapMode = WrapMode.Loop;
         foreach (string once in new[] { "Ataque", "Muerte", "Especial", "Entrada", "Reconstruccion", "Sacar", "Desenterrado", "Enojo", "Pose" })
             e.ThisAnimation[once].wrapMode = WrapMode.Once;

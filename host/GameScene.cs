@@ -138,7 +138,7 @@ public static class GameScene
         for (int i = 0; i < 20; i++) logic.NombresAchieves[i] = "Achievement " + (i + 1);
         logic.NombresGestos = new[] { "Tap", "Drag", "Hold" };
         logic.VelocidadScore = 5000;
-        logic.Portal = new GameObject("Portal").AddComponent<ParticleEmitter>();
+        logic.Portal = Assets.Child(new GameObject("Portal"), "Agujero").AddComponent<ParticleEmitter>();
         logic.AgujeroGrande = Assets.Child(new GameObject("AgujeroGrande"), "Agujero").AddComponent<ParticleEmitter>();
         logic.Rayo = new GameObject("Rayo");
         logic.Rayo.active = false;

@@ -2265,6 +2265,7 @@ public class GameLogic : MonoBehaviour
 			if(!PadreEne.Enemigos[i].BossV1)
 			{
 				PadreEne.Enemigos[i].Vida = 0;
+				PadreEne.Enemigos[i].Damage(0);
 			}
 		}
 	}

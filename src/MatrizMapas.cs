@@ -52,12 +52,13 @@ public static class MatrizMapas
 		{"Boss",new int[]{2000,25}}};
 	
 	// The six lanes as row and column points, in pairs (0,1), (2,3), (4,5). The two lanes of a pair
-	// have as many points as each other; every lane ends in column 15 before the castle.
+	// have as many points as each other; every lane ends in column 15 before the castle. The long
+	// lanes carry points midway along their straights, where bosses open portals and throw.
 	static readonly int[][] Carriles = {
-		new int[]{1,0, 1,7, 5,7, 5,15},
-		new int[]{2,0, 2,6, 6,6, 6,15},
-		new int[]{10,0, 10,10, 8,10, 8,15},
-		new int[]{9,0, 9,9, 7,9, 7,15},
+		new int[]{1,0, 1,4, 1,7, 5,7, 5,11, 5,15},
+		new int[]{2,0, 2,3, 2,6, 6,6, 6,11, 6,15},
+		new int[]{10,0, 10,5, 10,10, 8,10, 8,12, 8,15},
+		new int[]{9,0, 9,5, 9,9, 7,9, 7,12, 7,15},
 		new int[]{0,13, 3,13, 3,15},
 		new int[]{0,12, 4,12, 4,15}};
 	

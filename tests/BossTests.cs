@@ -37,26 +37,43 @@ public class BossTests
     [Theory]
     [InlineData("Yes")]
     [InlineData("No")]
-    public void TheDarkKingBeatenOffersABargainThatLosesTheCastleOrBringsHisSecondForm(string answer)
+    public void TheDarkKingBeatenOffersABargainYesLosesTheCastleNoBringsHisSecondFormWhoseLaserTakesAHero(string answer)
     {
         using (Play p = new Play("Mapa Ancestral", "Nivel 3", "CLevel 20").Game())
         {
             p.Do("wait 13");
+            GameLogic.Comida = 1000;
+            Logic.Alimento(0);
+            p.Do("click buttonAtlasPerro", "tap " + Play.Cell(4, 5));
+            Assert.Single(Logic.Torres);
             Logic.NumeroOleada = Logic.WaveCount - 1;
+            bool boss = false, minions = false;
             for (int i = 0; i < 90 && !p.Visible("buttonAtlasBoss" + answer); i++)
             {
                 p.Do("wait 1");
+                boss |= Logic.PadreEne.Enemigos.Exists(e => e.Boss);
+                minions |= Logic.PadreEne.Enemigos.Exists(e => e.name.StartsWith("OrcoMini"));
+                // The waves before the boss fall at once; the boss falls while his portal's minions walk.
                 foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
-                    if (e.OP == 1 && e.Vida > 0 && e.gameObject.active && (!e.Boss || e.Activacion)) e.Damage(1000);
+                    if (e.OP == 1 && e.Vida > 0 && e.gameObject.active && (e.Boss ? minions : !boss)) e.Damage(e.Boss ? 10000 : 1000);
                 Logic.VidaCastillo = Mathf.Max(Logic.VidaCastillo, 60);
             }
+            Assert.True(minions);
+            Assert.DoesNotContain(Logic.PadreEne.Enemigos, e => !e.Boss && e.gameObject.active);
             Assert.Contains("Join me", p.Text("labelBossText"));
             p.Do("click buttonAtlasBoss" + answer, "wait 15");
             Assert.False(p.Visible("containerBoss"));
             if (answer == "Yes")
                 Assert.Equal(GameLogic.ControlState.GameOver, Logic.state);
             else
-                Assert.Contains(Logic.PadreEne.Enemigos, e => e.BossV2 && e.Vida > 0 && e.Activacion);
+            {
+                Enemy second = Logic.PadreEne.Enemigos.Find(e => e.BossV2);
+                for (int i = 0; i < 60 && Logic.Torres.Count > 0; i++) p.Do("wait 1");
+                Assert.Empty(Logic.Torres);
+                second.Damage(100000);
+                for (int i = 0; i < 60 && Logic.state != GameLogic.ControlState.Win; i++) p.Do("wait 1");
+                Assert.Equal(GameLogic.ControlState.Win, Logic.state);
+            }
             Assert.False(p.Logged("Exception"));
             Assert.False(p.Logged("has no receiver"));
         }
