@@ -128,11 +128,12 @@ public static class GamePrefabs
             box.center = new Vector3(0, 15, 0);
         }
         go.AddComponent<AudioSource>();
-        // The second form's special lasts past the 6.43 s at which its laser strikes the tower.
+        // The second form's special lasts past the 6.43 s at which its laser strikes the tower, the dragon's
+        // through its refill (4.53 s, then 3.6 s), and the goblin stays under past the 4 s at which its shadow goes.
         e.ThisAnimation = Assets.Animation(go, "Caminata", 1f, "Caminata2", 1f, "Ataque", 2f, "Muerte", 1.5f, "Pose", 1f,
-            "Especial", kind == "Boss2" ? 7f : 2f, "Entrada", 3f, "Reconstruccion", 2f, "Sacar", 2f, "Enterrado", 1f, "Desenterrado", 1f, "Enojo", 1f, "idle", 1f);
+            "Especial", kind == "Boss2" ? 7f : kind == "Dragon" ? 8.2f : 2f, "Entrada", 3f, "Reconstruccion", 2f, "Sacar", 2f, "Enterrado", 4.5f, "Desenterrado", 1f, "Enojo", 1f, "idle", 1f);
         e.ThisAnimation.wrapMode = WrapMode.Loop;
-        foreach (string once in new[] { "Ataque", "Muerte", "Especial", "Entrada", "Reconstruccion", "Sacar", "Desenterrado", "Enojo", "Pose" })
+        foreach (string once in new[] { "Ataque", "Muerte", "Especial", "Entrada", "Reconstruccion", "Sacar", "Enterrado", "Desenterrado", "Enojo", "Pose" })
             e.ThisAnimation[once].wrapMode = WrapMode.Once;
         GameObject model = Assets.Child(go, "Model");
         SkinnedMeshRenderer skin = model.AddComponent<SkinnedMeshRenderer>();

@@ -99,4 +99,43 @@ public class BossTests
             Assert.True(Vector3.Distance(yeti.transform.position, yeti.Aux[yeti.Aux.Length - 1]) > 50);
         }
     }
+
+    [Theory]
+    [InlineData("Bosque", 2, "GoblinII", "Desenterrado")]
+    [InlineData("Hielo", 2, "Golem", "Reconstruccion")]
+    [InlineData("Isla", 2, "Triton", "Especial")]
+    [InlineData("Fuego", 2, "Minotauro", "Caminata2")]
+    [InlineData("Bosque", 3, "Ciclope", "Caminata2")]
+    [InlineData("Isla", 3, "Grifo", "Especial")]
+    [InlineData("Fuego", 3, "Dragon", "refill")]
+    [InlineData("Ancestral", 2, "Troya", "minions")]
+    [InlineData("Isla", 0, "MonstruoMarino", "rise")]
+    public void EachSpecialEnemyDoesItsOwnThing(string map, int level, string kind, string mark)
+    {
+        using (Play p = new Play("Mapa " + map, "Nivel " + level, "CLevel 20").Game())
+        {
+            p.Do("wait 13");
+            bool seen = false, halved = false, under = false;
+            for (int k = 0; k < 300 && !seen; k++)
+            {
+                p.Do("wait 0.5");
+                foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
+                {
+                    bool special = e.name.StartsWith(kind);
+                    if (!special && kind != "Troya" && e.OP == 1 && e.Vida > 0 && e.gameObject.active) e.Damage(1000);
+                    if (!special || !e.Activacion) continue;
+                    if (e.Vida > 0 && k % 10 == 0) e.Damage(e.VidaInicial / 8 + 1);
+                    halved |= e.Vida <= e.VidaInicial / 2;
+                    under |= e.transform.position.y < -1;
+                    if (mark == "refill") seen = halved && e.Vida == e.VidaInicial;
+                    else if (mark == "rise") seen = under && e.transform.position.y >= 0;
+                    else if (mark == "minions") seen = Logic.PadreEne.Enemigos.Exists(m => m.name.StartsWith("OrcoMini"));
+                    else seen |= e.ThisAnimation.IsPlaying(mark);
+                }
+                Logic.VidaCastillo = Mathf.Max(Logic.VidaCastillo, 60);
+            }
+            Assert.True(seen);
+            Assert.False(p.Logged("Exception"));
+        }
+    }
 }
