@@ -6,6 +6,9 @@ public class BossTests
 {
     static GameLogic Logic { get { return (GameLogic)Object.FindObjectOfType(typeof(GameLogic)); } }
 
+    /// <summary>An enemy out on the board and still alive.</summary>
+    static bool Walking(Enemy e) { return e.OP == 1 && e.Vida > 0 && e.gameObject.active; }
+
     [Fact]
     public void AMapsBossComesInTheLastWaveWithItsAlertItsBannerAndItsMusic()
     {
@@ -19,7 +22,7 @@ public class BossTests
                 p.Do("wait 1");
                 foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
                     if (e.Boss) boss = e;
-                    else if (e.OP == 1 && e.Vida > 0 && e.gameObject.active) e.Damage(1000);
+                    else if (Walking(e)) e.Damage(1000);
             }
             Assert.NotNull(boss);
             Assert.True(boss.Ciclope);
@@ -55,7 +58,7 @@ public class BossTests
                 minions |= Logic.PadreEne.Enemigos.Exists(e => e.name.StartsWith("OrcoMini"));
                 // The waves before the boss fall at once; the boss falls while his portal's minions walk.
                 foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
-                    if (e.OP == 1 && e.Vida > 0 && e.gameObject.active && (e.Boss ? minions : !boss)) e.Damage(e.Boss ? 10000 : 1000);
+                    if (Walking(e) && (e.Boss ? minions : !boss)) e.Damage(e.Boss ? 10000 : 1000);
                 Logic.VidaCastillo = Mathf.Max(Logic.VidaCastillo, 60);
             }
             Assert.True(minions);
@@ -92,7 +95,7 @@ public class BossTests
                 p.Do("wait 0.5");
                 foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
                     if (e.Boss) yeti = e;
-                    else if (e.OP == 1 && e.Vida > 0 && e.gameObject.active) e.Damage(1000);
+                    else if (Walking(e)) e.Damage(1000);
             }
             Assert.True(yeti.yeti);
             Assert.True(Logic.VidaCastillo < Logic.VidaCasIni);
@@ -122,7 +125,7 @@ public class BossTests
                 foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
                 {
                     bool special = e.name.StartsWith(kind);
-                    if (!special && kind != "Troya" && e.OP == 1 && e.Vida > 0 && e.gameObject.active) e.Damage(1000);
+                    if (!special && kind != "Troya" && Walking(e)) e.Damage(1000);
                     if (!special || !e.Activacion) continue;
                     if (e.Vida > 0 && k % 10 == 0) e.Damage(e.VidaInicial / 8 + 1);
                     halved |= e.Vida <= e.VidaInicial / 2;
