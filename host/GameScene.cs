@@ -155,7 +155,7 @@ public static class GameScene
         GameObject fps = new GameObject("FPS");
         fps.AddComponent<GUIText>();
         fps.AddComponent<FPS>();
-        ((MonoBehaviour)fps.AddComponent(System.Type.GetType("GarbageCollectManager, Game"))).GetType().GetField("frameFreq").SetValue(fps.GetComponent(System.Type.GetType("GarbageCollectManager, Game")), 300);
+        fps.AddComponent<GarbageCollectManager>().frameFreq = 300;
     }
 
     static AudioSource Source(GameObject parent, string name)

@@ -84,17 +84,16 @@ public static class Runner
     static void Pointer(Vector2 gui) { Input.mousePosition = new Vector3(gui.x, Screen.height - gui.y, 0); }
 
     /// <summary>Moves the pointer onto the element, presses and releases.</summary>
-    public static bool Click(string name)
+    public static void Click(string name)
     {
         iGUIElement e = Find(name);
-        if (e == null) { Log("click: no visible element " + name); return false; }
+        if (e == null) { Log("click: no visible element " + name); return; }
         Rect r = e.rect;
         Pointer(new Vector2(r.x + r.width / 2, r.y + r.height / 2));
         Input.mouseHeld = true;
         Frames(1);
         Input.mouseHeld = false;
         Frames(1);
-        return true;
     }
 
     /// <summary>Moves the pointer to a screen point (origin bottom left, as Unity's), then presses and releases there.</summary>

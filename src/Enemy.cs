@@ -1604,8 +1604,8 @@ public class Enemy : MonoBehaviour
 
     /// <summary>
     /// Removes life, updates the bar and, once per life on OP 1, moves into the death state. Zero
-    /// damage is used only to redraw the bar. DamageBoss2 blocks all damage until the second boss's
-    /// entrance.
+    /// damage redraws the bar, or kills an enemy whose Vida was already set to 0. DamageBoss2 blocks
+    /// all damage until the second boss's entrance.
     /// </summary>
     public void Damage(float dano)
     {

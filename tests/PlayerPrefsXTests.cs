@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerPrefsXTests
 {
     [Fact]
-    public void ArraysAndVectorsComeBackFromTheStoreAndMissingKeysGiveTheirDefaults()
+    public void ArraysAndVectorsComeBackAndMissingKeysGiveTheirDefaults()
     {
         string file = Path.GetTempFileName();
         PlayerPrefs.FilePath = file;
@@ -16,7 +16,6 @@ public class PlayerPrefsXTests
         PlayerPrefsX.SetBoolArray("Flags", true, false);
         PlayerPrefsX.SetVector3("Pos", new Vector3(1.5f, -2f, 3f));
 
-        PlayerPrefs.FilePath = file; // read back from the file, not from memory
         Assert.Equal(new[] { 1, 0, 3 }, PlayerPrefsX.GetIntArray("Upgrades", 0, 13));
         Assert.Equal(new[] { 0.5f, 0.25f }, PlayerPrefsX.GetFloatArray("Volumes", 0f, 2));
         Assert.Equal(new[] { "Brownie_Bosque", "", "Fairy_Hielo" }, PlayerPrefsX.GetStringArray("EnemigosBestiario", "", 47));

@@ -101,7 +101,7 @@ namespace UnityEngine
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
     public class AnimationState
     {
@@ -158,8 +158,7 @@ namespace UnityEngine
                 s.time += dt * s.speed;
                 if (s.length <= 0 || s.time < s.length) continue;
                 WrapMode mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-                if (mode == WrapMode.Loop || mode == WrapMode.PingPong) s.time %= s.length;
-                else if (mode == WrapMode.ClampForever) s.time = s.length;
+                if (mode == WrapMode.Loop) s.time %= s.length;
                 else { s.enabled = false; s.time = 0; }
             }
         }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum EventType { MouseDown = 0, MouseUp = 1, Repaint = 7, Layout = 8 }
+    public enum EventType { MouseDown = 0, MouseUp = 1, Repaint = 7 }
 
     public class Event
     {
@@ -19,15 +19,10 @@ namespace UnityEngine
     public class GUIContent
     {
         public string text = "";
-        public GUIContent() { }
-        public GUIContent(string text) { this.text = text; }
     }
 
     [Serializable]
-    public class GUIStyle
-    {
-        public string name = "";
-    }
+    public class GUIStyle { }
 
     public class GUISkin : Object { }
 

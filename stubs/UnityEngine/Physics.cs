@@ -300,7 +300,7 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 // As in Unity, trigger messages reach disabled scripts too.
                 if (mb == null || mb.destroyed) continue;
-                System.Reflection.MethodInfo m = Messages.Magic(mb.GetType(), message);
+                System.Reflection.MethodInfo m = Messages.Find(mb.GetType(), message);
                 if (m != null) Messages.Invoke(mb, m, other, true);
             }
         }

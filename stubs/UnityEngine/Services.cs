@@ -67,7 +67,7 @@ namespace UnityEngine
         public static bool GetButtonDown(string buttonName) { return buttonName == "Jump" && keysDown.Contains("space"); }
     }
 
-    public enum ThreadPriority { Low, BelowNormal, Normal, High }
+    public enum ThreadPriority { Low, High }
 
     public class AsyncOperation : YieldInstruction
     {

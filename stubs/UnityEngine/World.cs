@@ -205,7 +205,7 @@ namespace UnityEngine
 
         static void StartCall(MonoBehaviour mb)
         {
-            MethodInfo m = Messages.Magic(mb.GetType(), "Start");
+            MethodInfo m = Messages.Find(mb.GetType(), "Start");
             if (m == null) return;
             IEnumerator routine = Messages.Invoke(mb, m, null, false) as IEnumerator;
             if (routine != null) Coroutines.Start(mb, routine, "Start");
@@ -245,7 +245,7 @@ namespace UnityEngine
 
         internal static void Call(MonoBehaviour mb, string name)
         {
-            MethodInfo m = Messages.Magic(mb.GetType(), name);
+            MethodInfo m = Messages.Find(mb.GetType(), name);
             if (m != null) Messages.Invoke(mb, m, null, false);
         }
     }
@@ -254,8 +254,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
-        internal static MethodInfo Magic(Type type, string name) { return Find(type, name); }
 
         internal static MethodInfo Find(Type type, string name)
         {

@@ -1,6 +1,6 @@
 // Replacement of the pool manager add-on: SpawnPools register by name in PoolManager.Pools; Spawn reuses a
 // despawned instance of a prefab or makes a new one named like the prefab, activates it and sends it
-// OnSpawned; Despawn deactivates it and sends OnDespawned.
+// OnSpawned; Despawn deactivates it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -113,7 +113,7 @@ namespace iGUI
         public void setY(float y) { positionAndSize.y = y; }
         public void setHeight(float height) { positionAndSize.height = height; }
         public void setScale(float value) { scale = value; }
-        public GUIStyle getCopyStyle(string styleName, string fallback) { GUIStyle s = new GUIStyle(); s.name = styleName; return s; }
+        public GUIStyle getCopyStyle(string styleName, string fallback) { return new GUIStyle(); }
 
         static float Size(float v, float parent) { return Mathf.Abs(v) <= 1 ? v * parent : v; }
         static float Place(float v, float parent, float size) { return Mathf.Abs(v) <= 1 ? v * (parent - size) : v; }
