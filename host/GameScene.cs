@@ -60,7 +60,11 @@ public static class GameScene
 
         Heroes.FillUtilities((prefab, n) => Preload(utilities, prefab, n));
         Transform[] heroes = Heroes.Build(managers[0], (prefab, n) => Preload(ammo, prefab, n));
-        foreach (Transform hero in heroes) Preload(towers, hero, 3);
+        // Each hero gets its shot spawner only if it is in the pool at the start, so the pool holds
+        // one of each kind for every cell of the board that takes a hero (types 0, 2 and 4).
+        int cells = 0;
+        foreach (int cell in MatrizMapas.Mapas) if (cell == 0 || cell == 2 || cell == 4) cells++;
+        foreach (Transform hero in heroes) Preload(towers, hero, cells);
 
         GameObject board = new GameObject("Board");
         board.transform.position = new Vector3(8.3558f, 0, -82.5844f);
@@ -242,6 +246,12 @@ public static class GameScene
         b.Parent("containerTorresPoderes", "containerTorres", "containerPoderes", "buttonAtlasTorres", "buttonAtlasPoderes");
         b.Parent("containerTorres", TowerButtons);
         b.Parent("containerPoderes", PowerButtons);
+        // The hero and power buttons are slots of a bar along the bottom edge; the HUD packs the
+        // unlocked ones into the rightmost slots.
+        for (int i = 0; i < TowerButtons.Length; i++) b[TowerButtons[i]].positionAndSize = new Rect(470 + 68 * i, 1, 58, 20);
+        for (int i = 0; i < PowerButtons.Length; i++) b[PowerButtons[i]].positionAndSize = new Rect(606 + 68 * i, 1, 58, 20);
+        b["buttonAtlasTorres"].positionAndSize = new Rect(330, 1, 58, 20);
+        b["buttonAtlasPoderes"].positionAndSize = new Rect(400, 1, 58, 20);
         b.Parent("containerTutorial", "containerDesTutorial", "buttonAtlasNext", "buttonAtlasSkip", "textureUVFlecha1", "textureUVFlecha2");
         b.Parent("containerDesTutorial", "labelDesTutorial");
         b.Parent("containerGesto", "labelGesto");

@@ -123,7 +123,8 @@ public static class Heroes
 
     static GameObject Tower(int type, Transform[] shots, LinkedSpriteManager manager)
     {
-        GameObject go = new GameObject(Names[type]);
+        // SaveAndLoad reads up to ten letters of a hero's name, so each is longer than that.
+        GameObject go = new GameObject(Names[type] + " defender");
         go.tag = "Torre";
         go.transform.position = new Vector3(150, 0, -270);
         TorreDefensiva td = go.AddComponent<TorreDefensiva>();

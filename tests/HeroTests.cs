@@ -236,20 +236,28 @@ public class WinAndResumeTests
     [Fact]
     public void EachWaveEndSavesTheGameAndResumeBringsItBackWithTheHeroesOnTheirCells()
     {
-        using (Play p = Defended("Mapa Bosque", "Nivel 0", "CLevel 0", "NewGame 1"))
+        using (Play p = Defended("Mapa Bosque", "Nivel 0", "CLevel 20", "NewGame 1"))
         {
+            GameLogic.Comida = 2000;
+            Logic.Alimento(0);
+            p.Do("click buttonAtlasGato", "tap " + Play.Cell(4, 9), "click buttonAtlasDragon", "tap " + Play.Cell(7, 9));
+            p.Do("click buttonAtlasPerro", "tap " + Play.Cell(7, 11), "click buttonAtlasPerro", "tap " + Play.Cell(3, 1));
+            TorreDefensiva fourth = Logic.Torres[5].GetComponent<TorreDefensiva>();
             for (int i = 0; i < 60 && PlayerPrefs.GetInt("ResumeGame") == 0; i++) p.Do("wait 1");
             Assert.Equal(1, PlayerPrefs.GetInt("ResumeGame"));
+            Assert.NotNull(fourth.Municion);
+            Assert.False(p.Logged("Exception"));
             int wave = PlayerPrefs.GetInt("OleadaSave"), food = PlayerPrefs.GetInt("ComidaSave");
             Assert.Equal(Logic.NumeroOleada, wave);
             string[] saved = PlayerPrefsX.GetStringArray("SaveTorres");
-            Assert.Equal(2, saved[0].Length / 6);
+            Assert.Equal(new[] { 4, 1, 0, 0, 0, 0, 0, 1 }, System.Array.ConvertAll(saved, s => s.Length / 6));
 
             p.Restart().ToMenu().Do("click buttonAtlasResume", "wait 3");
             Assert.Equal(2, EngineHost.LoadedLevel);
             Assert.Equal(wave, Logic.NumeroOleada);
             Assert.Equal(food, GameLogic.Comida);
-            Assert.Equal(2, Logic.Torres.Count);
+            Assert.Equal(6, Logic.Torres.Count);
+            Assert.Contains(Logic.Torres, t => t.name.StartsWith("Dragon") && Mathf.Abs(t.position.z + 314) < 1);
             Assert.Contains(Logic.Torres, t => Mathf.Abs(t.position.x - 91.7f) < 1 && Mathf.Abs(t.position.z + 213.9f) < 1);
             Assert.Contains(Logic.Torres, t => Mathf.Abs(t.position.x - 141.6f) < 1 && Mathf.Abs(t.position.z + 180.5f) < 1);
         }
