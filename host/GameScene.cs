@@ -141,7 +141,7 @@ public static class GameScene
         logic.Comparacion = MainMenuScene.Goals;
         for (int i = 0; i < 20; i++) logic.NombresAchieves[i] = "Achievement " + (i + 1);
         logic.NombresGestos = new[] { "Tap", "Drag", "Hold" };
-        logic.VelocidadScore = 5000;
+        logic.VelocidadScore = 1;
         logic.Portal = Assets.Child(new GameObject("Portal"), "Agujero").AddComponent<ParticleEmitter>();
         logic.AgujeroGrande = Assets.Child(new GameObject("AgujeroGrande"), "Agujero").AddComponent<ParticleEmitter>();
         logic.Rayo = new GameObject("Rayo");
@@ -290,6 +290,8 @@ public static class GameScene
         b.Parent("containerPanoPremio", "imagePremio", "labelTituloPremio", "labelMundo");
         b.Parent("containerLose", "buttonAtlasGOyes", "buttonAtlasGOno");
         b["MensajeCastillo"].positionAndSize = new Rect(0, 0, 0.2f, 0.08f);
+        // GameLogic fills the power bar with the elapsed share of the power in percent.
+        b.Get<iGUI.iGUIProgressBar>("progressBarPoder").max = 100;
         b["containerUpgradeHorizontal"].positionAndSize = new Rect(0, 0, 0.3f, 0.3f);
         b["containerUpgradeVertical"].positionAndSize = new Rect(0, 0, 0.15f, 0.4f);
         b["containerPopUpInfoDerecha"].positionAndSize = new Rect(1, 1, 0.36f, 0.22f);

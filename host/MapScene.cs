@@ -49,6 +49,11 @@ public static class MapScene
             }
             b.Hide("containerFlechas" + w);
         }
+        // Each world's level buttons lie in the stretch of the list that the map scrolls to for that
+        // world: 0, 770, 1565, 2355 and 3172 parts of 3173 of the scroll limit.
+        float limit = b["containerBosque"].rect.width * 5 + b["imageRelleno"].rect.width - Screen.width;
+        float[] stops = { 0, 770, 1565, 2355, 3172 };
+        for (int i = 0; i < levels.Length; i++) b[levels[i]].positionAndSize = new Rect(stops[i / 4] * limit / 3173f + 200 + 180 * (i % 4), 400, 58, 20);
         b.Array("Mapas", levels);
         b.Hide(levels);
         b.Array<iGUITextureUV>("EstrellasMapas", smallStars, "listBoxMundos");
@@ -62,7 +67,8 @@ public static class MapScene
         b.Parent("containerBotonUpgade", "buttonAtlasUpPower", "labelEstrellasUpPower", "textureUVPrecioEstrella");
         b.Array("AvatarsUpgrades", Names("buttonAtlas", Avatars, ""));
         b.Array<iGUITextureUV>("MarcosUpgrades", 13, "containerUPall");
-        b.Array<iGUITextureUV>("BolitasUpgrades", 39, "containerUPall");
+        // The pips start on the atlas's empty pip (the scripts' Vacio); Start fills those bought.
+        foreach (iGUITextureUV pip in b.Array<iGUITextureUV>("BolitasUpgrades", 39, "containerUPall")) pip.coords.x = 0.81f;
         b.Set("CurrentxPoderes", AvatarLevels);
         b.Parent("panelDone", "buttonUpYes", "buttonUpNo");
         b.Parent(panelUpgrades, "buttonUpInfoNo");

@@ -83,13 +83,18 @@ public static class Runner
 
     static void Pointer(Vector2 gui) { Input.mousePosition = new Vector3(gui.x, Screen.height - gui.y, 0); }
 
-    /// <summary>Moves the pointer onto the element, presses and releases.</summary>
+    /// <summary>Moves the pointer onto the element, presses and releases; only an element whose centre is on
+    /// the screen and within the view of every scrolled list holding it can be touched.</summary>
     public static void Click(string name)
     {
         iGUIElement e = Find(name);
-        if (e == null) { Log("click: no visible element " + name); return; }
-        Rect r = e.rect;
-        Pointer(new Vector2(r.x + r.width / 2, r.y + r.height / 2));
+        Rect r = e == null ? new Rect() : e.rect;
+        Vector2 centre = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+        bool shown = e != null && new Rect(0, 0, Screen.width, Screen.height).Contains(centre);
+        for (iGUIElement p = e; shown && p != null; p = p.parentElement)
+            shown = !(p is iGUIListBox || p is iGUIScrollView) || p.rect.Contains(centre);
+        if (!shown) { Log("click: no visible element " + name); return; }
+        Pointer(centre);
         Input.mouseHeld = true;
         Frames(1);
         Input.mouseHeld = false;

@@ -218,6 +218,9 @@ public class WinAndResumeTests
         {
             for (int i = 0; i < 60 && Logic.state != GameLogic.ControlState.Win; i++) p.Do("wait 5");
             Assert.Equal(GameLogic.ControlState.Win, Logic.state);
+            for (int i = 0; i < 150 && !(p.Visible("labelFruitW") && p.Text("labelFruitW") != ""); i++) p.Do("wait 0.1");
+            float castle = Logic.VidaCastillo * 1000;
+            Assert.InRange(int.Parse(p.Text("labelCastilloW").TrimStart('+', ' ')), castle, castle * 31 / 30 + 1);
             p.Do("wait 10");
             Assert.Equal(3, Logic.CastilloEstrellas);
             Assert.Equal(1, PlayerPrefs.GetInt("CLevel"));

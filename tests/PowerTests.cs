@@ -38,7 +38,8 @@ public class PowerTests
             p.Do("key a", "wait 1");
             Assert.True(Logic.PoderActivado);
             Assert.InRange(GameLogic.Mana, 90, 91);
-            Assert.True(p.Get<iGUIProgressBar>("progressBarPoder").value > 0);
+            iGUIProgressBar bar = p.Get<iGUIProgressBar>("progressBarPoder");
+            Assert.InRange(bar.value, 1, bar.max / 2);
             Assert.False(Logic.Interfaz.BotonesPoderes[0].enabled);
             p.Do("wait 6");
             Assert.False(Logic.PoderActivado);
