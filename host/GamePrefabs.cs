@@ -30,6 +30,24 @@ public static class GamePrefabs
         return s;
     }
 
+    /// <summary>A sprite-sheet animation drawn by a sprite manager: four cells in a row, looping for ever or
+    /// played once as the mode says. Padre is a transform whose parent is the pool's ManagerSelect.</summary>
+    public static Gif SpriteSheet(GameObject go, Gif.Mode mode, Transform padre, int size)
+    {
+        Gif g = go.AddComponent<Gif>();
+        g.TipoReproduccion = mode;
+        g.Padre = padre;
+        g.Ancho = g.Alto = size;
+        g.Dimencion = new[] { new Vector2(0.05f, 0.05f) };
+        g.Posicionsprite = new[] { new Vector2(0.5f, 0.95f) };
+        g.SpriteName = go.name;
+        g.Columnas = g.TotalCeldas = 4;
+        g.Filas = 1;
+        g.Fps = 12;
+        g.Loop = mode == Gif.Mode.Loop ? -1 : 0;
+        return g;
+    }
+
     /// <summary>A sheet animation on its own material (Gif without sprite cells).</summary>
     public static Gif Sheet(GameObject go, Gif.Mode mode, int columns, int rows)
     {
@@ -164,8 +182,8 @@ public static class GamePrefabs
         e.Energi = Image(go, "Energi", null, go.transform).transform;
         e.Energi.localPosition = new Vector3(0, 30, 0);
         e.Sombra = Image(go, "Sombra", null, go.transform).gameObject;
-        e.Veneno = Sheet(Assets.Child(go, "Veneno"), Gif.Mode.Loop, 4, 1).gameObject;
-        e.AfterBurn = Sheet(Assets.Child(go, "AfterBurn"), Gif.Mode.Loop, 4, 1).gameObject;
+        e.Veneno = SpriteSheet(Assets.Child(go, "Veneno"), Gif.Mode.Loop, go.transform, 20).gameObject;
+        e.AfterBurn = SpriteSheet(Assets.Child(go, "AfterBurn"), Gif.Mode.Loop, go.transform, 20).gameObject;
         e.Hielo = Image(go, "Hielo", null, go.transform).gameObject;
         e.Hielos = new GameObject[0];
         e.Renders = new Renderer[] { skin };

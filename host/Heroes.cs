@@ -209,8 +209,15 @@ public static class Heroes
         a.tipo = tipo;
         a.Speed = 150;
         a.TiempoAtaque = 0.4f;
-        a.Dimencion = new Vector2[0];
-        a.Posicionsprite = new Vector2[0];
+        // The shot's sprite: four cells that a strike plays once.
+        a.Dimencion = new[] { new Vector2(0.05f, 0.05f) };
+        a.Posicionsprite = new[] { new Vector2(0.5f, 0.9f) };
+        a.Ancho = a.Alto = 12;
+        a.SpriteName = name;
+        a.Columnas = a.TotalCeldas = 4;
+        a.Filas = 1;
+        a.Fps = 12;
+        a.PadreSprite = go.transform;
         go.AddComponent<AudioSource>();
         bool strike = tipo == 1 || tipo == 35 || tipo == 10 || tipo == 39;
         bool lightning = tipo == 7 || tipo == 42;

@@ -75,6 +75,11 @@ public static class Powers
         g.Alto = 250;
         g.Dimencion = new[] { new Vector2(0.1f, 0.3f) };
         g.Posicionsprite = new[] { new Vector2(0, 0.7f) };
+        g.SpriteName = name;
+        g.Columnas = g.TotalCeldas = 4;
+        g.Filas = 1;
+        g.Fps = 12;
+        g.Loop = -1;
         return g;
     }
 
@@ -91,7 +96,7 @@ public static class Powers
             g.Dimencion = new Vector2[0];
             g.Posicionsprite = new Vector2[0];
             g.Child = Assets.Child(go, "Anillo");
-            g.OtherChild = Assets.Child(go, "Brillo").transform;
+            g.OtherChild = GamePrefabs.SpriteSheet(Assets.Child(go, "Brillo"), Gif.Mode.Loop, go.transform, 20).transform;
             return go;
         }).transform;
     }

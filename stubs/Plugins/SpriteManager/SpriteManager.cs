@@ -107,12 +107,13 @@ public class Sprite
         manager.Play(this);
     }
 
-    /// <summary>Advances the playing animation; false once its loops are used up.</summary>
+    /// <summary>Advances the playing animation; false once its loops are used up. An animation with no
+    /// frames leaves the sprite's cell as it is.</summary>
     public bool StepAnim(float time)
     {
         if (animation == null) return false;
-        Vector2 uv;
-        bool more = animation.Step(time, out uv);
+        Vector2 uv = lowerLeft;
+        bool more = animation.Step(time, ref uv);
         lowerLeftUV = uv;
         return more;
     }
@@ -151,11 +152,11 @@ public class UVAnimation
 
     public void Reset() { elapsed = 0; cycles = 0; }
 
-    internal bool Step(float time, out Vector2 uv)
+    internal bool Step(float time, ref Vector2 uv)
     {
+        if (frames.Length == 0) return false;
         elapsed += time;
         int frame = (int)(elapsed / framePeriod);
-        if (frames.Length == 0) { uv = Vector2.zero; return false; }
         while (frame >= frames.Length)
         {
             cycles++;
