@@ -9,7 +9,7 @@ public static class Heroes
     // Shot kinds of each hero: normal, wild and special (the Ammo tipo numbers the scripts switch on).
     static readonly int[][] Shots = { new[] { 1, 1, 35 }, new[] { 6, 36, 36 }, new[] { 5, 38, 37 }, new[] { 10, 39, 39 },
         new[] { 11, 41, 41 }, new[] { 7, 7, 42 }, new[] { 12, 44, 45 }, new[] { 9, 43, 43 } };
-    static readonly float[] BaseDamage = { 20, 14, 16, 12, 6, 30, 16, 8 };
+    static readonly float[] BaseDamage = { 400, 280, 320, 240, 120, 600, 320, 160 };
 
     static Transform popup, fruit, shatter, sparkle, extraPower, extraRange, effect, trail, doom, snowball;
 

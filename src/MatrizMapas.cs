@@ -43,13 +43,13 @@ public static class MatrizMapas
 	static readonly string[] SubBosses = {"GoblinII","Golem","Triton","Minotauro","Troya"};
 	static readonly string[] Bosses = {"Ciclope","Yeti","Grifo","Dragon","Boss"};
 	
-	// Base health and attack of each enemy.
+	// Base health and attack of each enemy. Health is on the scale of the powers' damages below.
 	static readonly Dictionary<string,int[]> Stats = new Dictionary<string,int[]>{
-		{"Brownie",new int[]{30,2}},{"Fairy",new int[]{25,2}},{"Orco",new int[]{60,4}},{"GoblinI",new int[]{40,3}},
-		{"Treant",new int[]{90,5}},{"MonstruoMarino",new int[]{70,5}},{"GoblinII",new int[]{250,8}},
-		{"Golem",new int[]{400,10}},{"Triton",new int[]{350,10}},{"Minotauro",new int[]{450,12}},{"Troya",new int[]{600,12}},
-		{"Ciclope",new int[]{900,15}},{"Yeti",new int[]{1000,15}},{"Grifo",new int[]{1100,15}},{"Dragon",new int[]{1300,20}},
-		{"Boss",new int[]{2000,25}}};
+		{"Brownie",new int[]{600,2}},{"Fairy",new int[]{500,2}},{"Orco",new int[]{1200,4}},{"GoblinI",new int[]{800,3}},
+		{"Treant",new int[]{1800,5}},{"MonstruoMarino",new int[]{1400,5}},{"GoblinII",new int[]{5000,8}},
+		{"Golem",new int[]{8000,10}},{"Triton",new int[]{7000,10}},{"Minotauro",new int[]{9000,12}},{"Troya",new int[]{12000,12}},
+		{"Ciclope",new int[]{18000,15}},{"Yeti",new int[]{20000,15}},{"Grifo",new int[]{22000,15}},{"Dragon",new int[]{26000,20}},
+		{"Boss",new int[]{40000,25}}};
 	
 	// The six lanes as row and column points, in pairs (0,1), (2,3), (4,5). The two lanes of a pair
 	// have as many points as each other; every lane ends in column 15 before the castle. The long
@@ -226,17 +226,19 @@ public static class MatrizMapas
 	
 	/// <summary>
 	/// The five powers by upgrade level 0..3: arrows {seconds, damage per arrow, arrows}, freeze
-	/// {seconds, enemies}, lightning {seconds, damage}, fire {seconds, damage}, black hole {seconds}.
+	/// {seconds, enemies}, lightning {seconds, damage}, fire {seconds, damage each frame it is held},
+	/// black hole {seconds}. An arrow poisons for damage/(100*(4-level)) and the fire burns for
+	/// damage/25, so both are above 0 at every level.
 	/// </summary>
 	public static int[][,] MatrizPoderes
 	{
 		get
 		{
 			return new int[][,]{
-				new int[,]{{4,20,10},{5,25,14},{6,30,18},{7,35,24}},
+				new int[,]{{4,400,10},{5,500,14},{6,600,18},{7,700,24}},
 				new int[,]{{4,3},{5,4},{6,5},{7,6}},
-				new int[,]{{5,40},{6,55},{7,70},{8,90}},
-				new int[,]{{5,10},{6,14},{7,18},{8,24}},
+				new int[,]{{5,800},{6,1100},{7,1400},{8,1800}},
+				new int[,]{{5,200},{6,280},{7,360},{8,480}},
 				new int[,]{{4},{5},{6},{7}}};
 		}
 	}

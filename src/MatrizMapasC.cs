@@ -36,7 +36,7 @@ public static class MatrizMapasC
 		{
 			int[][,] tablas = new int[MatrizMapas.Pares][,];
 			for(int i = 0; i < tablas.Length; i++)
-				tablas[i] = new int[,]{{90 + 30 * MatrizMapas.Nivel},{6}};
+				tablas[i] = new int[,]{{1800 + 600 * MatrizMapas.Nivel},{6}};
 			return tablas;
 		}
 	}

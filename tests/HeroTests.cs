@@ -64,7 +64,7 @@ public class HeroTests
         using (Play p = Level("Bosque", 1, 0, 300))
         {
             TorreDefensiva red = Place(p, 0, 7, 3);
-            Assert.Equal(20 * 1.2f, red.dano, 1);
+            Assert.Equal(400 * 1.2f, red.dano, 1);
             Assert.Equal(6, Cell(7, 3));
         }
     }
@@ -162,7 +162,7 @@ public class HeroTests
             p.Do("tap " + Play.Cell(4, 5), "click buttonAtlasUpgrade");
             Assert.Equal(1, dog.NivelUpgrade);
             Assert.Equal(920, GameLogic.Comida);
-            Assert.Equal(30, dog.dano, 1);
+            Assert.Equal(600, dog.dano, 1);
             p.Do("tap " + Play.Cell(4, 5), "click buttonAtlasUpgrade", "tap " + Play.Cell(4, 5), "click buttonAtlasUpgrade", "wait 3");
             Assert.Equal(3, dog.NivelUpgrade);
             Assert.Equal(dog.tipoWild, dog.tipo);

@@ -49,18 +49,30 @@ public class PowerTests
     }
 
     [Fact]
-    public void ArrowsRainOnTheEnemiesADragMarked()
+    public void ArrowsAreSharedOverTheEnemiesADragMarksAndPoisonThem()
     {
-        using (Play p = Armed(150))
+        // The first forest level's second wave, four enemies walking in at the left, two dogs further on.
+        using (Play p = new Play("Mapa Bosque", "Nivel 0", "CLevel 20", "NewGame 1").Game())
         {
-            Enemy e = Logic.PadreEne.Enemigos[0];
+            p.Do("wait 1", "click buttonAtlasSkip", "wait 13");
+            p.Do("click buttonAtlasPerro", "tap " + Play.Cell(4, 5), "click buttonAtlasPerro", "tap " + Play.Cell(3, 8));
+            System.Predicate<Enemy> entering = x => x.gameObject.active && x.Vida > 0 && x.transform.position.x > 5 && x.transform.position.x < 90;
+            for (int i = 0; i < 600 && Logic.PadreEne.Enemigos.FindAll(entering).Count < 3; i++) p.Do("wait 0.2");
+            Logic.AuxMana = GameLogic.Mana = 150;
             p.Do("key q", "wait 1");
-            string at = At(e);
-            p.Do("drag " + at + " " + at + " 0.3");
-            Assert.NotEmpty(Logic.funcion.ObjetosTarget);
-            p.Do("wait 4");
-            Assert.True(e.Vida <= 0 || !e.gameObject.active);
+            System.Collections.Generic.List<Enemy> three = Logic.PadreEne.Enemigos.FindAll(entering).GetRange(0, 3);
+            p.Do("drag " + At(three[0]) + " " + At(three[1]) + " " + At(three[2]) + " 0.1");
+            Assert.Equal(3, Logic.funcion.ObjetosTarget.Count);
+            Poderes[] arrows = System.Array.FindAll((Poderes[])Object.FindObjectsOfType(typeof(Poderes)), a => a.gameObject.active && a.Flechas);
+            Assert.All(three, e => Assert.Equal(3, System.Array.FindAll(arrows, a => a.Targets == e.gameObject).Length));
+            for (int i = 0; i < 20 && !three[0].Veneno.active; i++) p.Do("wait 0.1");
+            Assert.Equal(400f / (100 * 4), Burn(three[0], "danoE"));
         }
+    }
+
+    static float Burn(Enemy e, string field)
+    {
+        return (float)typeof(Enemy).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e);
     }
 
     [Fact]
@@ -109,6 +121,7 @@ public class PowerTests
             p.Do("drag " + At(e) + " " + At(e) + " 0.5");
             Assert.True(e.Vida < life);
             Assert.True(e.AfterBurn.active);
+            Assert.Equal(200f / 25, Burn(e, "danoQ"));
         }
     }
 
