@@ -151,7 +151,8 @@ public static class GamePrefabs
         e.ThisAnimation = Assets.Animation(go, "Caminata", 1f, "Caminata2", 1f, "Ataque", 2f, "Muerte", 1.5f, "Pose", 1f,
             "Especial", kind == "Boss2" ? 7f : kind == "Dragon" ? 8.2f : 2f, "Entrada", 3f, "Reconstruccion", 2f, "Sacar", 2f, "Enterrado", 4.5f, "Desenterrado", 1f, "Enojo", 1f, "idle", 1f);
         e.ThisAnimation.wrapMode = WrapMode.Loop;
-        foreach (string once in new[] { "Ataque", "Muerte", "Especial", "Entrada", "Reconstruccion", "Sacar", "Enterrado", "Desenterrado", "Enojo", "Pose" })
+        // "idle" plays once too: the Dark King waits for it to end before his next portal, and Yes() loops it.
+        foreach (string once in new[] { "Ataque", "Muerte", "Especial", "Entrada", "Reconstruccion", "Sacar", "Enterrado", "Desenterrado", "Enojo", "Pose", "idle" })
             e.ThisAnimation[once].wrapMode = WrapMode.Once;
         GameObject model = Assets.Child(go, "Model");
         SkinnedMeshRenderer skin = model.AddComponent<SkinnedMeshRenderer>();

@@ -157,11 +157,11 @@ public static class Heroes
         td.Hijo.layer = 8;
         td.Colider = td.Hijo.AddComponent<CapsuleCollider>();
         td.Colider.isTrigger = true;
-        td.Colider.radius = 45;
+        td.Colider.radius = 55;
         td.Colider.height = 90;
         td.Hijo.AddComponent<TorreColliders>().Padre = td;
         td.Rango = Assets.Child(go, "Rango").transform;
-        td.Rango.localScale = new Vector3(90, 1, 90);
+        td.Rango.localScale = new Vector3(110, 1, 110);
         Assets.Renderer(td.Rango.gameObject, "range");
         td.Rangos = new[] { Assets.Material("range green"), Assets.Material("range blue"), Assets.Material("range red") };
 

@@ -130,7 +130,8 @@ public static class MatrizMapas
 							mapa[i,j] = 8;
 				}
 			}
-			int[][] puntos = {new int[]{3,3,2}, new int[]{7,3,4}, new int[]{4,10,2}, new int[]{0,9,4}, new int[]{11,13,2}, new int[]{6,12,4}};
+			// The blue spots beside the castle (3,16) and (8,16) reach the enemies that stand before it.
+			int[][] puntos = {new int[]{3,3,2}, new int[]{7,3,4}, new int[]{4,10,2}, new int[]{0,9,4}, new int[]{11,13,2}, new int[]{6,12,4}, new int[]{3,16,2}, new int[]{8,16,2}};
 			foreach(int[] p in puntos)
 			{
 				if(mapa[p[0],p[1]] == 0)

@@ -113,12 +113,13 @@ public class BossTests
     [InlineData("Fuego", 3, "Dragon", "refill")]
     [InlineData("Ancestral", 2, "Troya", "minions")]
     [InlineData("Isla", 0, "MonstruoMarino", "rise")]
+    [InlineData("Ancestral", 3, "Boss", "portal again")]
     public void EachSpecialEnemyDoesItsOwnThing(string map, int level, string kind, string mark)
     {
         using (Play p = new Play("Mapa " + map, "Nivel " + level, "CLevel 20").Game())
         {
             p.Do("wait 13");
-            bool seen = false, halved = false, under = false;
+            bool seen = false, halved = false, under = false, idled = false;
             for (int k = 0; k < 300 && !seen; k++)
             {
                 p.Do("wait 0.5");
@@ -127,12 +128,14 @@ public class BossTests
                     bool special = e.name.StartsWith(kind);
                     if (!special && kind != "Troya" && Walking(e)) e.Damage(1000);
                     if (!special || !e.Activacion) continue;
-                    if (e.Vida > 0 && k % 10 == 0) e.Damage(e.VidaInicial / 8 + 1);
+                    if (e.Vida > 0 && k % 10 == 0 && kind != "Boss") e.Damage(e.VidaInicial / 8 + 1);
+                    idled |= e.ThisAnimation.IsPlaying("idle");
                     halved |= e.Vida <= e.VidaInicial / 2;
                     under |= e.transform.position.y < -1;
                     if (mark == "refill") seen = halved && e.Vida == e.VidaInicial;
                     else if (mark == "rise") seen = under && e.transform.position.y >= 0;
                     else if (mark == "minions") seen = Logic.PadreEne.Enemigos.Exists(m => m.name.StartsWith("OrcoMini"));
+                    else if (mark == "portal again") seen = idled && e.ThisAnimation.IsPlaying("Ataque");
                     else seen |= e.ThisAnimation.IsPlaying(mark);
                 }
                 Logic.VidaCastillo = Mathf.Max(Logic.VidaCastillo, 60);

@@ -56,7 +56,7 @@ public class HeroTests
             Assert.Equal(1000, Logic.Puntaje);
             Assert.Equal(1, Cell(4, 5));
             TorreDefensiva blue = Place(p, 0, 3, 3);
-            Assert.Equal(45 * 1.2f, blue.Colider.radius, 1);
+            Assert.Equal(55 * 1.2f, blue.Colider.radius, 1);
             Assert.Equal(6000, Logic.Puntaje);
             Assert.Equal(5, Cell(3, 3));
             Assert.False(p.Visible("buttonAtlasGato"));
@@ -246,9 +246,14 @@ public class WinAndResumeTests
             p.Do("click buttonAtlasGato", "tap " + Play.Cell(4, 9), "click buttonAtlasDragon", "tap " + Play.Cell(7, 9));
             p.Do("click buttonAtlasPerro", "tap " + Play.Cell(7, 11), "click buttonAtlasPerro", "tap " + Play.Cell(3, 1));
             TorreDefensiva fourth = Logic.Torres[5].GetComponent<TorreDefensiva>();
-            for (int i = 0; i < 60 && PlayerPrefs.GetInt("ResumeGame") == 0; i++) p.Do("wait 1");
+            bool shot = false;
+            for (int i = 0; i < 600 && PlayerPrefs.GetInt("ResumeGame") == 0; i++)
+            {
+                p.Do("wait 0.1");
+                foreach (Ammo a in Object.FindObjectsOfType(typeof(Ammo))) shot |= a.gameObject.active && a.Padre == fourth;
+            }
             Assert.Equal(1, PlayerPrefs.GetInt("ResumeGame"));
-            Assert.NotNull(fourth.Municion);
+            Assert.True(shot);
             Assert.False(p.Logged("Exception"));
             int wave = PlayerPrefs.GetInt("OleadaSave"), food = PlayerPrefs.GetInt("ComidaSave");
             Assert.Equal(Logic.NumeroOleada, wave);
