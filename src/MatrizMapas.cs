@@ -48,7 +48,7 @@ public static class MatrizMapas
 		{"Brownie",new int[]{600,2}},{"Fairy",new int[]{500,2}},{"Orco",new int[]{1200,4}},{"GoblinI",new int[]{800,3}},
 		{"Treant",new int[]{1800,5}},{"MonstruoMarino",new int[]{1400,5}},{"GoblinII",new int[]{5000,8}},
 		{"Golem",new int[]{8000,10}},{"Triton",new int[]{7000,10}},{"Minotauro",new int[]{9000,12}},{"Troya",new int[]{12000,12}},
-		{"Ciclope",new int[]{18000,15}},{"Yeti",new int[]{20000,15}},{"Grifo",new int[]{22000,15}},{"Dragon",new int[]{26000,20}},
+		{"Ciclope",new int[]{18000,15}},{"Yeti",new int[]{20000,15}},{"Grifo",new int[]{22000,15}},{"Dragon",new int[]{20000,20}},
 		{"Boss",new int[]{40000,25}}};
 	
 	// The six lanes as row and column points, in pairs (0,1), (2,3), (4,5). The two lanes of a pair
