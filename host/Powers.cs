@@ -67,19 +67,12 @@ public static class Powers
 
     static Gif Sprite(GameObject root, string name)
     {
-        Gif g = Assets.Child(root, name).AddComponent<Gif>();
-        g.Padre = root.transform;
-        g.TipoReproduccion = Gif.Mode.Loop;
+        Gif g = GamePrefabs.SpriteSheet(Assets.Child(root, name), Gif.Mode.Loop, root.transform, 0);
         g.CuadrosSprite = new[] { 1, 1 };
         g.Ancho = 75;
         g.Alto = 250;
         g.Dimencion = new[] { new Vector2(0.1f, 0.3f) };
         g.Posicionsprite = new[] { new Vector2(0, 0.7f) };
-        g.SpriteName = name;
-        g.Columnas = g.TotalCeldas = 4;
-        g.Filas = 1;
-        g.Fps = 12;
-        g.Loop = -1;
         return g;
     }
 
