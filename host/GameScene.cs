@@ -266,8 +266,9 @@ public static class GameScene
         b["buttonAtlasSell"].positionAndSize = new Rect(0.3f, 0.5f, 58, 20);
         b["buttonAtlasUpgrade"].positionAndSize = new Rect(0.7f, 0.5f, 58, 20);
         b["textureUVMax"].positionAndSize = new Rect(0.7f, 0.5f, 58, 20);
-        b.Duplicate("buttonAtlasSell", "containerUpgradeVertical");
-        b.Duplicate("buttonAtlasUpgrade", "containerUpgradeVertical");
+        // The vertical panel, used at the screen's edges, is narrow: Upgrade lies above the tower and Sell below it.
+        b.Duplicate("buttonAtlasSell", "containerUpgradeVertical").positionAndSize = new Rect(0.5f, 0.9f, 58, 20);
+        b.Duplicate("buttonAtlasUpgrade", "containerUpgradeVertical").positionAndSize = new Rect(0.5f, 0.1f, 58, 20);
         // The info popups sit in the bottom corners; the one on the right (Derecha) serves towers
         // on the left half and shows the "Izquierda" labels and the "Derecha" targets.
         string[] targets = { "buttonAtlasFirst", "buttonAtlasLast", "buttonAtlasStrong", "buttonAtlasWeak" };

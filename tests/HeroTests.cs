@@ -176,6 +176,24 @@ public class HeroTests
     }
 
     [Fact]
+    public void AtTheScreensEdgeTheVerticalPanelKeepsItsButtonsOffTheHeroSoTapsOnItBuyNothing()
+    {
+        using (Play p = Level("Bosque", 1, 0, 1000))
+        {
+            TorreDefensiva dog = Place(p, 0, 3, 1);
+            int food = GameLogic.Comida;
+            p.Do("tap " + Play.Cell(3, 1), "tap " + Play.Cell(3, 1));
+            Assert.Equal(0, dog.NivelUpgrade);
+            Assert.Equal(food, GameLogic.Comida);
+            Assert.True(Logic.Interfaz.containerUpgradeVertical.visible);
+            Rect upgrade = Logic.Interfaz.containerUpgradeVertical.transform.GetChild(1).GetComponent<iGUIButtonAtlas>().rect;
+            p.Do("tap " + (int)(upgrade.x + upgrade.width / 2) + " " + (int)(Screen.height - upgrade.y - upgrade.height / 2));
+            Assert.Equal(1, dog.NivelUpgrade);
+            Assert.Equal(food - 80, GameLogic.Comida);
+        }
+    }
+
+    [Fact]
     public void ManaRefillsUpToAHundredAndFiftyAndFruitEnablesTheHeroButtons()
     {
         using (Play p = Level("Bosque", 1, 0, 0))
