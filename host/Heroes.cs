@@ -126,7 +126,9 @@ public static class Heroes
         // SaveAndLoad reads up to ten letters of a hero's name, so each is longer than that.
         GameObject go = new GameObject(Names[type] + " defender");
         go.tag = "Torre";
-        go.transform.position = new Vector3(150, 0, -270);
+        // A hero taken from the bar is handed out here, below the camera's view, so the panel that
+        // SpawnTorre opens for it lies off the screen.
+        go.transform.position = new Vector3(150, 100000, -270);
         TorreDefensiva td = go.AddComponent<TorreDefensiva>();
         td.TipoTorre = type;
         td.Perro = type == 0;

@@ -176,6 +176,20 @@ public class HeroTests
     }
 
     [Fact]
+    public void AHeroTakenFromTheBarAfterASaleIsHandedOutOutOfViewSoThePanelItOpensCannotBeTouched()
+    {
+        using (Play p = Level("Bosque", 1, 0, 1000))
+        {
+            Place(p, 0, 4, 5);
+            p.Do("tap " + Play.Cell(4, 5), "click buttonAtlasSell", "wait 0.5");
+            int food = GameLogic.Comida;
+            p.Do("click buttonAtlasPerro", "tap " + Play.Cell(5, 10), "click buttonAtlasSell");
+            Assert.Empty(Logic.Torres);
+            Assert.Equal(food, GameLogic.Comida);
+        }
+    }
+
+    [Fact]
     public void AtTheScreensEdgeTheVerticalPanelKeepsItsButtonsOffTheHeroSoTapsOnItBuyNothing()
     {
         using (Play p = Level("Bosque", 1, 0, 1000))

@@ -1,6 +1,6 @@
 // Replacement of the pool manager add-on: SpawnPools register by name in PoolManager.Pools; Spawn reuses a
-// despawned instance of a prefab or makes a new one named like the prefab, activates it and sends it
-// OnSpawned; Despawn deactivates it.
+// despawned instance of a prefab or makes a new one named like the prefab, puts it where it is asked or,
+// with no place given, where the prefab stands, activates it and sends it OnSpawned; Despawn deactivates it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -55,7 +55,12 @@ public class SpawnPool : MonoBehaviour
         return Activate(instance);
     }
 
-    public Transform Spawn(Transform prefab) { return Activate(Take(prefab)); }
+    public Transform Spawn(Transform prefab)
+    {
+        Transform instance = Take(prefab);
+        instance.position = prefab.position;
+        return Activate(instance);
+    }
 
     Transform Take(Transform prefab)
     {
