@@ -126,8 +126,8 @@ public static class Heroes
         // SaveAndLoad reads up to ten letters of a hero's name, so each is longer than that.
         GameObject go = new GameObject(Names[type] + " defender");
         go.tag = "Torre";
-        // A hero taken from the bar is handed out here, below the camera's view, so the panel that
-        // SpawnTorre opens for it lies off the screen.
+        // A hero taken from the bar is handed out here, far above the camera's view, so the panel that
+        // SpawnTorre opens for it lies off the screen (a place past 1 is read by iGUI as pixels).
         go.transform.position = new Vector3(150, 100000, -270);
         TorreDefensiva td = go.AddComponent<TorreDefensiva>();
         td.TipoTorre = type;
