@@ -5,7 +5,7 @@ using UnityEngine;
 public static class MainMenuScene
 {
     /// <summary>Goal of each achievement counter; the menu shows counter / goal as a percentage.</summary>
-    public static readonly int[] Goals = { 1, 10, 5, 3, 100, 500, 1, 1, 5, 3, 20, 3, 250, 1000, 50, 1, 1, 30, 1, 10 };
+    public static readonly int[] Goals = { 1, 10, 5, 3, 100, 500, 1, 1, 5, 5, 20, 3, 250, 1000, 50, 1, 1, 30, 1, 10 };
 
     public static void Build()
     {

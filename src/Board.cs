@@ -78,9 +78,7 @@ public class Board : MonoBehaviour {
 					
 					
 					if(Tablero[i,j]==4){
-						// Row spacing is 33 here, not the 33.35 used for every other cell, so
-						// boosts sit slightly lower in lower rows.
-						Boost.z = transform.position.z - i * 33f;
+						Boost.z = transform.position.z - i * 33.35f;
 						Boost.x = transform.position.x + j * 16.66f;
 						PoolManager.Pools["PoolUtilities"].Spawn(PowerYrango[0]).position = Boost;
 					}

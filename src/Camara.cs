@@ -158,6 +158,7 @@ public class Camara : MonoBehaviour {
 	
 	public void Stop(){
 		shake_intensity = 0; 
+		transform.eulerAngles = Euler;
 	}
 	
 	

@@ -288,7 +288,7 @@ public class Enemy : MonoBehaviour
         if (TipoJuego == 0)
         {
             OriginalVelocidad = Velocidad;
-            CongeladoVelocidad = Velocidad - 1;
+            CongeladoVelocidad = Mathf.Max(Velocidad - 1, 0);
         }
 
         audio.volume *= GameLogic.VolumeEfectos;
@@ -834,23 +834,27 @@ public class Enemy : MonoBehaviour
                                 // while the death animation plays. Dead restores it from Center.
                                 Capsula1.center = new Vector3(Capsula1.center.x, 150, Capsula1.center.z);
                             }
-                            if (Comida == 2)
+                            // A frozen regular enemy drops its food as it shatters, below.
+                            if (!Frezze || Boss || SubBoss)
                             {
-                                poderActivo = Poderes.SpawnPoderes(ObjetosUso[0]);
-                                poderActivo.Target = ThisTransform.position;
-                                poderActivo.TipoComida = 0;
-                            }
-                            else if (Comida == 5)
-                            {
-                                poderActivo = Poderes.SpawnPoderes(ObjetosUso[0]);
-                                poderActivo.Target = ThisTransform.position;
-                                poderActivo.TipoComida = 1;
-                            }
-                            else if (Comida == 100)
-                            {
-                                poderActivo = Poderes.SpawnPoderes(ObjetosUso[0]);
-                                poderActivo.Target = ThisTransform.position;
-                                poderActivo.TipoComida = 2;
+                                if (Comida == 2)
+                                {
+                                    poderActivo = Poderes.SpawnPoderes(ObjetosUso[0]);
+                                    poderActivo.Target = ThisTransform.position;
+                                    poderActivo.TipoComida = 0;
+                                }
+                                else if (Comida == 5)
+                                {
+                                    poderActivo = Poderes.SpawnPoderes(ObjetosUso[0]);
+                                    poderActivo.Target = ThisTransform.position;
+                                    poderActivo.TipoComida = 1;
+                                }
+                                else if (Comida == 100)
+                                {
+                                    poderActivo = Poderes.SpawnPoderes(ObjetosUso[0]);
+                                    poderActivo.Target = ThisTransform.position;
+                                    poderActivo.TipoComida = 2;
+                                }
                             }
                             if (TipoJuego == 0)
                             {
@@ -1893,6 +1897,8 @@ public class Enemy : MonoBehaviour
                 Logic.SendMessage("AumentoUpgrade", IntMensaje);
                 EspecialYeti = false;
                 DetenerYeti = false;
+                BolasYeti = 0;
+                TiempoEspecialBoss = 0;
                 FakeGolemDead = false;
                 FirstGolemDead = false;
                 LLegadaSubBoss = false;
@@ -2490,8 +2496,8 @@ public class Enemy : MonoBehaviour
     }
 
     /// <summary>
-    /// Chill drops Velocidad to CongeladoVelocidad, which is one gear lower, and halves attack
-    /// speed. It is ignored while hard-frozen.
+    /// Chill drops Velocidad to CongeladoVelocidad, which is one gear lower but not below 0, and
+    /// halves attack speed. It is ignored while hard-frozen.
     /// </summary>
     private void Congelar(int intervalo)
     {
@@ -2529,6 +2535,7 @@ public class Enemy : MonoBehaviour
         }
         BEnvenenado = true;
         FTiempoE = Time.time;
+        intervaloEntreV = 0;
         danoE = DanoE;
     }
 
@@ -2549,6 +2556,7 @@ public class Enemy : MonoBehaviour
         }
         BQuemado = true;
         FTiempoQ = Time.time;
+        intervaloEntreQ = 0;
         danoQ = DanoQ;
     }
 
@@ -2836,6 +2844,7 @@ public class Enemy : MonoBehaviour
             {
                 TiempoMuerte = 0;
                 TiempoExplociones = 0;
+                interadorExplocion = 0;
                 numeroSubSpwans = 0;
                 for (int i = 1; i < 12; i++)
                 {

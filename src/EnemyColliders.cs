@@ -12,7 +12,7 @@ public class EnemyColliders : MonoBehaviour {
 	private int Orientacion;
 	private float TiempoCambio;
 	private float Tiempo;
-	private bool Entro;
+	private int Entro;
 	private Transform PadreTransform;
 	private LayerMask layer=5120;
 	
@@ -30,8 +30,8 @@ public class EnemyColliders : MonoBehaviour {
 	void Update (){
 		
 		// The lane check runs only while another layer-12 collider overlaps, and at most once
-		// every 3 seconds.
-		if(Entro && Time.time>Tiempo+3){
+		// every 3 seconds. Entro counts the overlapping colliders.
+		if(Entro>0 && Time.time>Tiempo+3){
 			
 			Padre.CambioVelocidad();
 			Tiempo=Time.time;
@@ -107,17 +107,19 @@ public class EnemyColliders : MonoBehaviour {
 	void OnTriggerEnter (Collider Target){
 		
 		// The parent's own collider is ignored.
-		if(Entro==false && Target.gameObject.layer==12 && Target.transform!=PadreTransform){
-			Entro=true;
+		if(Target.gameObject.layer==12 && Target.transform!=PadreTransform){
+			Entro++;
 		}
 		
 	}
 	
 	void OnTriggerExit (Collider Target){
 		
-		if(Entro==true && Target.gameObject.layer==12 && Target.transform!=PadreTransform){
-			Padre.CambioVelocidad();
-			Entro=false;
+		if(Entro>0 && Target.gameObject.layer==12 && Target.transform!=PadreTransform){
+			Entro--;
+			if(Entro==0){
+				Padre.CambioVelocidad();
+			}
 		}
 	}
 }

@@ -489,10 +489,10 @@ public class FuncionesTouch : MonoBehaviour {
 						{
 							ObjetoTorre.transform.SendMessage("Selected",Vector3.zero,SendMessageOptions.DontRequireReceiver);
 						}
-						// This uses the fingerId of the Touch stored from the previous frame's
-						// loop, not of the current click. Its position is taken from the mouse.
+						// The first finger is the touch now down; with no touches (a mouse) the
+						// last Touch seen stands in. Its position is taken from the mouse.
 						state = ControlState.WaitingForSecondTouch;
-						fingerDown[0] = touch.fingerId;
+						fingerDown[0] = touchCount > 0 ? theseTouches[0].fingerId : touch.fingerId;
 						
 						fingerDownPosition[0] = Input.mousePosition;
 						fingerDownFrame[0] = Time.frameCount;
@@ -1021,8 +1021,10 @@ public class FuncionesTouch : MonoBehaviour {
 						// The pan converts pixel drag to world units by orthographicSize per
 						// screen size on each axis and moves the camera against the drag, so the
 						// map follows the finger.
+						Posicion.z=0;
 						Posicion.x=Touch0.deltaPosition.x*Cam.camera.orthographicSize/Resolucion.x;
 						Cam.Posicion-=Posicion;
+						Posicion.x=0;
 						Posicion.z=Touch0.deltaPosition.y*Cam.camera.orthographicSize/Resolucion.y;
 						Cam.Posicion-=Posicion;
 						if(TorreTocada && Cam.zoom<111.5)

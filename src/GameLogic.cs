@@ -1891,7 +1891,7 @@ public class GameLogic : MonoBehaviour
 						
 						if(AchievementsLock[9] == 0 && NivelMapa == 3)
 						{
-							if(Interfaz.Mapa+1 < 4)
+							if(Interfaz.Mapa+1 < 5)
 							{
 								AchievementsLV1[9] = Interfaz.Mapa+1;
 							}

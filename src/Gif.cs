@@ -218,7 +218,7 @@ using UnityEngine;
 				
 				// Activacion works as a restart trigger. For one frame it resets counters, start
 				// time, sound and sprite playback, then clears itself. Des, Reciclar, DesSprite
-				// and the finished paths set it again.
+				// and the finished paths of pooled objects set it again.
 				if(TipoReproduccion != Mode.Stop && Activacion){
 					
 					Ax=this.CuadrosSprite[0];
@@ -337,8 +337,8 @@ using UnityEngine;
 										y++;
 										
 										// CuadrosAOmitir rows at the bottom are skipped. With Ay 4
-										// and none skipped, rows 1 to 3 play before wrapping.
-										if(y>Ay-CuadrosAOmitir-1){
+										// and none skipped, rows 1 to 4 play before wrapping.
+										if(y>Ay-CuadrosAOmitir){
 											
 											y=1;
 											
@@ -422,10 +422,11 @@ using UnityEngine;
 							else{
 								
 								// Sprite-manager playback ends after TimeDestruc. Static objects
-								// are only hidden. Others are despawned.
+								// are only hidden, and stay so until Des or DesSprite re-arms
+								// them. Others are despawned.
 								if(Time.time - TiempoInicio > TimeDestruc){
 									
-									Activacion=true;
+									Activacion=TipoObjeto!=Type.Static;
 									
 									Manager.HideSprite(ThisSp);
 									

@@ -119,6 +119,7 @@ public class SalidaBoss : MonoBehaviour {
 					Activacion=false;
 					// Next activation plays the final-boss intro instead of repeating this one.
 					OP=2;
+					TiempoLerp=0;
 									
 					// Portrait is put back off-screen at full alpha so the next slide-in starts
 					// from the same state.

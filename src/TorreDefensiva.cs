@@ -580,13 +580,15 @@ public class TorreDefensiva : MonoBehaviour {
 				if (lista.Count > 0) {
 					
 					// Removes enemies whose GameObject has been deactivated. The same index is
-					// removed from ListaEnemies so both lists stay aligned. If cont is already in
+					// removed from ListaEnemies so both lists stay aligned, and the index steps
+					// back so the next entry is checked too. If cont is already in
 					// the past, it is set to now so the tower can attack as soon as a target is
 					// present.
 					for (int i = 0; i < lista.Count; i++) {
 						if (!lista [i].gameObject.active) {
 							lista.Remove(lista[i]);
 							ListaEnemies.Remove(ListaEnemies[i]);
+							i--;
 							
 							if (cont < Time.time) {
 								cont = Time.time;

@@ -103,6 +103,39 @@ public class BossTests
         }
     }
 
+    [Fact]
+    public void AGolemTakenFromThePoolAgainRebuildsAgain()
+    {
+        using (Play p = new Play("Mapa Hielo", "Nivel 2", "CLevel 20").Game())
+        {
+            p.Do("wait 13");
+            Logic.NumeroOleada = Logic.WaveCount - 2;
+            Enemy first = null;
+            for (int round = 0; round < 2; round++)
+            {
+                Enemy golem = null;
+                bool rebuilt = false;
+                for (int k = 0; k < 300 && !(rebuilt && !golem.gameObject.active); k++)
+                {
+                    p.Do("wait 0.5");
+                    foreach (Enemy e in Logic.PadreEne.Enemigos.ToArray())
+                    {
+                        if (!e.Golem && Walking(e)) e.Damage(1000);
+                        if (!e.Golem || !e.Activacion) continue;
+                        golem = e;
+                        if (e.Vida > 0 && k % 4 == 0) e.Damage(e.VidaInicial / 4 + 1);
+                        rebuilt |= e.ThisAnimation.IsPlaying("Reconstruccion");
+                    }
+                    Logic.VidaCastillo = Mathf.Max(Logic.VidaCastillo, 60);
+                }
+                Assert.True(rebuilt);
+                if (round == 1) Assert.Same(first, golem);
+                first = golem;
+                Logic.NumeroOleada = Logic.WaveCount - 2;
+            }
+        }
+    }
+
     [Theory]
     [InlineData("Bosque", 2, "GoblinII", "Desenterrado")]
     [InlineData("Hielo", 2, "Golem", "Reconstruccion")]

@@ -82,6 +82,19 @@ public class ChallengeTests
     }
 
     [Fact]
+    public void PausingWhileAStrikeShakesTheCameraPutsItsTiltBack()
+    {
+        using (Play p = Challenge(50000))
+        {
+            p.Do("click buttonPerroChallenge", "wait 20");
+            Chain(p, Kind(3));
+            Assert.True(Logic.Camara.GetComponent<Camara>().shake_intensity > 0);
+            p.Do("click buttonAtlasPausa");
+            Assert.Equal(34f, Logic.Camara.transform.eulerAngles.x, 1);
+        }
+    }
+
+    [Fact]
     public void KillsFillTheGoalBarWhoseEmptyingWinsWithTheWildAttackAndEnemiesAtTheCastleHurtIt()
     {
         using (Play p = Challenge(3000))

@@ -92,6 +92,11 @@ public class PowerTests
             int kills = Logic.KillsCount;
             p.Do("tap " + At(frozen), "wait 1");
             Assert.Equal(kills + 1, Logic.KillsCount);
+            Enemy shot = Logic.Congelados.Find(x => x.Vida > 0);
+            Vector3 at = shot.transform.position;
+            shot.Damage(100000);
+            p.Do("wait 0.6");
+            Assert.Single(System.Array.FindAll((Poderes[])Object.FindObjectsOfType(typeof(Poderes)), x => x.gameObject.active && x.Info && x.Target == at));
             p.Do("wait 5");
             Assert.Empty(Logic.Congelados);
         }
@@ -169,7 +174,10 @@ public class PowerTests
             e.SendMessage("Quemar", 10f);
             p.Do("wait 1.1");
             Assert.InRange(e.Vida, 960f, 990f);
+            float first = e.Vida;
+            e.SendMessage("Quemar", 10f);
             p.Do("wait 4");
+            Assert.True(e.Vida <= first - 60);
             float burnt = e.Vida;
             p.Do("wait 2");
             Assert.Equal(burnt, e.Vida);
