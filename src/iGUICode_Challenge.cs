@@ -1550,17 +1550,23 @@ public class iGUICode_Challenge : MonoBehaviour {
 		}
 		
 		IntSumaEstrellas=0;
-		if(PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]]> Estrellas-IntSumaEstrellas){
-			containerBotonUpgade.passive=true;
-			containerBotonUpgade.opacity=0.5f;
+		// An upgrade saved at level 3 has no next price: its button shows the maximum instead.
+		if(NivelUpgradePorGuardar[IndexNivelUpgrade]<3){
+			if(PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]]> Estrellas-IntSumaEstrellas){
+				containerBotonUpgade.passive=true;
+				containerBotonUpgade.opacity=0.5f;
+			}
+			else{
+				containerBotonUpgade.passive=false;
+				containerBotonUpgade.opacity=1;
+			}
+			
+			textureUVPrecioEstrella.enabled=true;
+			labelEstrellasUpPower.label.text=string.Empty+PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]];
 		}
 		else{
-			containerBotonUpgade.passive=false;
-			containerBotonUpgade.opacity=1;
+			BloquearBotonUpgrade(IndexNivelUpgrade);
 		}
-		
-		textureUVPrecioEstrella.enabled=true;
-		labelEstrellasUpPower.label.text=string.Empty+PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]];
 		buttonAtlasDone.passive=true;
 		buttonAtlasDone.opacity=0.5f;
 	}
@@ -1917,7 +1923,10 @@ public class iGUICode_Challenge : MonoBehaviour {
 	}
 	public void buttonBoss_ClickUp (iGUIButton caller){
 		audio.Play();
-		buttonAtlasTransformation.enabled=true;
+		if(TransformEnabled){
+			buttonAtlasTransformation.enabled=true;
+		}
+		Transformacion=false;
 		if(ObjetoPersonaje!=null){
 			ObjetoPersonaje.Desactivate();
 		}

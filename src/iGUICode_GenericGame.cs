@@ -2465,7 +2465,6 @@ public class iGUICode_GenericGame : MonoBehaviour
 			containerDesTutorial.setPosition(VTemp);
 			containerDesTutorial.onEnable[0].act(containerDesTutorial);
 		}else if(indexDescripciones == 12){//fin del tutorial
-		base.enabled = false;
 		containerTutorial.enabled = false;
 		Logic.AutoStart = false;
 		Tutorial = false;

@@ -78,7 +78,7 @@ public class iGUICode_Loading : MonoBehaviour
 
         Mapa = PlayerPrefs.GetInt("CLevel", 0);
 			
-		Monstruo = (GameObject)Instantiate(Resources.Load("BestiarioPref/Enemies/" + ListaRandom[Random.Range(0, ListaRandom.Count - 1)]));
+		Monstruo = (GameObject)Instantiate(Resources.Load("BestiarioPref/Enemies/" + ListaRandom[Random.Range(0, ListaRandom.Count)]));
 		Monstruo.GetComponent<Bestiario>().Change(IndexRandom);
 		Monstruo.transform.parent = Spawn;
 		Monstruo.transform.localPosition = Vector3.zero;
@@ -92,7 +92,7 @@ public class iGUICode_Loading : MonoBehaviour
 		}
 		else
 		{
-			Tip.label.text = Tips[Random.Range(0, 11)];
+			Tip.label.text = Tips[Random.Range(0, Tips.Length)];
 		}
 		Tiempo = Time.time;
 		StartCoroutine("Cambiar");
@@ -159,10 +159,11 @@ public class iGUICode_Loading : MonoBehaviour
 			WWW Descarga = new WWW(url);
 			yield return Descarga; 
 			
-			// Requests are retried with no delay or limit, so the screen stays up until the
-			// download succeeds.
-			while (Descarga.error != null)
+			// A failed request is tried again three times, a second apart; the level then loads
+			// without it.
+			for (int intento = 0; Descarga.error != null && intento < 3; intento++)
 			{
+				yield return new WaitForSeconds(1);
 				Descarga = new WWW(url);
 				yield return Descarga;
 			}
@@ -175,8 +176,9 @@ public class iGUICode_Loading : MonoBehaviour
 			WWW Descarga2 = new WWW(url);
 			yield return Descarga2; 
 			
-			while (Descarga2.error != null)
+			for (int intento = 0; Descarga2.error != null && intento < 3; intento++)
 			{
+				yield return new WaitForSeconds(1);
 				Descarga2 = new WWW(url);
 				yield return Descarga2;
 			}
@@ -189,8 +191,8 @@ public class iGUICode_Loading : MonoBehaviour
 		}
 		// Low priority leaves frame time for the label animation while loading.
 		Application.backgroundLoadingPriority = ThreadPriority.Low;
-		// The level load starts only after both downloads succeed, so TexturaCargar and SonidoMapa
-		// are always set by the time Update sees isDone.
+		// The level load starts only after both downloads end, so TexturaCargar and SonidoMapa
+		// are set by the time Update sees isDone.
 		LoadL = Application.LoadLevelAsync(Nivel);
 	}
 }

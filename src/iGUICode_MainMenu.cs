@@ -311,15 +311,15 @@ public class iGUICode_MainMenu : MonoBehaviour
         audio.volume = 0.3f * floatHorizontalSliderFX.value;
         // Range(0,78) on ints returns 0..77, which maps to one of the four cloud sets.
         RandomNubes = UnityEngine.Random.Range(0,78);
-        if (RandomNubes >= 0 && RandomNubes < 19)
+        if (RandomNubes >= 0 && RandomNubes < 20)
         {
             indexNubes = 0;
         }
-        else if (RandomNubes >= 20 && RandomNubes < 39)
+        else if (RandomNubes >= 20 && RandomNubes < 40)
         {
             indexNubes = 1;
         }
-        else if (RandomNubes >= 40 && RandomNubes < 59)
+        else if (RandomNubes >= 40 && RandomNubes < 60)
         {
             indexNubes = 2;
         }
@@ -568,15 +568,15 @@ public class iGUICode_MainMenu : MonoBehaviour
         if (Nubes[indexNubes].animation.isPlaying == false)
         {
             RandomNubes = UnityEngine.Random.Range(0, 78);
-            if (RandomNubes >= 0 && RandomNubes < 19)
+            if (RandomNubes >= 0 && RandomNubes < 20)
             {
                 indexNubes = 0;
             }
-            else if (RandomNubes >= 20 && RandomNubes < 39)
+            else if (RandomNubes >= 20 && RandomNubes < 40)
             {
                 indexNubes = 1;
             }
-            else if (RandomNubes >= 40 && RandomNubes < 59)
+            else if (RandomNubes >= 40 && RandomNubes < 60)
             {
                 indexNubes = 2;
             }
@@ -797,12 +797,11 @@ public class iGUICode_MainMenu : MonoBehaviour
     public void floatHorizontalSliderFX_ValueChange(iGUI.iGUIFloatHorizontalSlider caller)
     {
         floatHorizontalSliderFX.audio.volume = floatHorizontalSliderFX.value;
+        audio.volume = 0.3f * floatHorizontalSliderFX.value;
         // The sample plays only when idle, so dragging the slider does not restart it every frame.
-        // The click volume is updated at the same time.
         if (floatHorizontalSliderFX.audio.isPlaying == false)
         {
             floatHorizontalSliderFX.audio.Play();
-            audio.volume = 0.3f * floatHorizontalSliderFX.value;
         }
     }
 

@@ -1346,15 +1346,20 @@ public class iGUICode_Quest : MonoBehaviour {
             }
         }
         IntSumaEstrellas = 0;
-        if(PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]] > (Estrellas - IntSumaEstrellas)){
-            containerBotonUpgade.passive = true;
-            containerBotonUpgade.opacity = 0.5f;
+        // An upgrade saved at level 3 has no next price: its button shows the maximum instead.
+        if(NivelUpgradePorGuardar[IndexNivelUpgrade] < 3){
+            if(PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]] > (Estrellas - IntSumaEstrellas)){
+                containerBotonUpgade.passive = true;
+                containerBotonUpgade.opacity = 0.5f;
+            }else{
+                containerBotonUpgade.passive = false;
+                containerBotonUpgade.opacity = 1f;
+            }
+            textureUVPrecioEstrella.enabled = true;
+            labelEstrellasUpPower.label.text = "" + PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]];
         }else{
-            containerBotonUpgade.passive = false;
-            containerBotonUpgade.opacity = 1f;
+            BloquearBotonUpgrade(IndexNivelUpgrade);
         }
-        textureUVPrecioEstrella.enabled = true;
-        labelEstrellasUpPower.label.text = "" + PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]];
         buttonAtlasDone.passive = true;
         buttonAtlasDone.opacity = 0.5f;
     }
@@ -1684,6 +1689,7 @@ public class iGUICode_Quest : MonoBehaviour {
         if(TransformEnabled){
             buttonAtlasTransformation.enabled = true;
         }
+        Transformacion = false;
         if(ObjetoPersonaje != null){
             ObjetoPersonaje.Desactivate();
         }
