@@ -643,14 +643,15 @@ public class FuncionesTouch : MonoBehaviour {
 						if(TransformEnemy.Count>0)
 						{
 							// Inactive enemies are dropped from both lists at the same index to
-							// keep them aligned. After RemoveAt the loop moves on, so the element
-							// that shifted into slot i is not checked this frame.
+							// keep them aligned. After RemoveAt the index steps back, so the
+							// element that shifted into slot i is checked too.
 							for(int i=0;i<TransformEnemy.Count;i++)
 							{
 								if(!TransformEnemy[i].gameObject.active)
 								{
 									TransformEnemy.RemoveAt(i);
 									Rayo.Targets.RemoveAt(i);
+									i--;
 									Rayo.ResetA();
 								}
 							}
