@@ -1550,23 +1550,8 @@ public class iGUICode_Challenge : MonoBehaviour {
 		}
 		
 		IntSumaEstrellas=0;
-		// An upgrade saved at level 3 has no next price: its button shows the maximum instead.
-		if(NivelUpgradePorGuardar[IndexNivelUpgrade]<3){
-			if(PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]]> Estrellas-IntSumaEstrellas){
-				containerBotonUpgade.passive=true;
-				containerBotonUpgade.opacity=0.5f;
-			}
-			else{
-				containerBotonUpgade.passive=false;
-				containerBotonUpgade.opacity=1;
-			}
-			
-			textureUVPrecioEstrella.enabled=true;
-			labelEstrellasUpPower.label.text=string.Empty+PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]];
-		}
-		else{
-			BloquearBotonUpgrade(IndexNivelUpgrade);
-		}
+		// The refresh shows the next price, or the maximum for an upgrade saved at level 3.
+		BloquearBotonUpgrade(IndexNivelUpgrade);
 		buttonAtlasDone.passive=true;
 		buttonAtlasDone.opacity=0.5f;
 	}

@@ -1346,20 +1346,8 @@ public class iGUICode_Quest : MonoBehaviour {
             }
         }
         IntSumaEstrellas = 0;
-        // An upgrade saved at level 3 has no next price: its button shows the maximum instead.
-        if(NivelUpgradePorGuardar[IndexNivelUpgrade] < 3){
-            if(PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]] > (Estrellas - IntSumaEstrellas)){
-                containerBotonUpgade.passive = true;
-                containerBotonUpgade.opacity = 0.5f;
-            }else{
-                containerBotonUpgade.passive = false;
-                containerBotonUpgade.opacity = 1f;
-            }
-            textureUVPrecioEstrella.enabled = true;
-            labelEstrellasUpPower.label.text = "" + PrecioUpgrade[NivelUpgradePorGuardar[IndexNivelUpgrade]];
-        }else{
-            BloquearBotonUpgrade(IndexNivelUpgrade);
-        }
+        // The refresh shows the next price, or the maximum for an upgrade saved at level 3.
+        BloquearBotonUpgrade(IndexNivelUpgrade);
         buttonAtlasDone.passive = true;
         buttonAtlasDone.opacity = 0.5f;
     }
